@@ -1,0 +1,9 @@
+using SQLite;
+
+namespace WelviDor.App.CoreBase.IDependencyService
+{
+    public interface IDatabaseConnection
+    {
+        SQLiteConnection DbConnection();
+    }
+}

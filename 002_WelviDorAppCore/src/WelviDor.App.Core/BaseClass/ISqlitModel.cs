@@ -1,0 +1,7 @@
+namespace WelviDor.App.CoreBase
+{
+    public interface ISqlitModel
+    {
+        int Id { get; set; }
+    }
+}

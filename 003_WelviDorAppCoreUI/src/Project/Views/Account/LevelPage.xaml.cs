@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.StyleSheets;
+using Xamarin.Forms.Xaml;
+
+namespace WelviDor.App.CoreUI.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class LevelPage : ContentPage
+    {
+        public LevelPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

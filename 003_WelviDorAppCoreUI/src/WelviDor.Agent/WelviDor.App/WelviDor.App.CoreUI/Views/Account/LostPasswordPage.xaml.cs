@@ -1,0 +1,12 @@
+using Xamarin.Forms;
+
+namespace WelviDor.App.CoreUI.Views
+{
+    public partial class LostPasswordPage : ContentPage
+    {
+        public LostPasswordPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+namespace WelviDor.App.CoreUI.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class NotifyMenuPage : ContentPage
+    {
+        public NotifyMenuPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

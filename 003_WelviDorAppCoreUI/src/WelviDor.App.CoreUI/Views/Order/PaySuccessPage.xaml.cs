@@ -1,0 +1,15 @@
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace WelviDor.App.CoreUI.Views
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class PaySuccessPage : ContentPage
+	{
+		public PaySuccessPage()
+		{
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using Prism.Navigation;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace WelviDor.App.CoreUI.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class ProductChipPage : ContentPage
+    {
+        public ProductChipPage() {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Prism.Navigation;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace WelviDor.App.CoreUI.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RecommendRedPacketPage : ContentPage
+    {
+        public RecommendRedPacketPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using WelviDor.App.Common;
+using WelviDor.App.Core;
+using WelviDor.Data.Model;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace WelviDor.App.CoreUI.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class AddressPage : ContentPage
+    {
+        public AddressPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Prism;
+using Prism.Ioc;
+
+namespace WelviDor.App.Forms.Droid
+{
+    public class AndroidInitializer : IPlatformInitializer
+    {
+        public void RegisterTypes(IContainerRegistry containerRegistry)
+        {
+        }
+    }
+
+}

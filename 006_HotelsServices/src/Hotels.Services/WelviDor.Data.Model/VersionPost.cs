@@ -1,0 +1,22 @@
+using System;
+
+namespace WelviDor.Data.Model {
+    public class VersionPost : QueryBase
+    {
+        public Int32 VersionId { get; set; }
+
+        public String Name { get; set; }
+
+        public String VersionCode { get; set; }
+
+        public String VersionConfig { get; set; }
+
+        public SSDeviceType Type { get; set; }
+
+        public String Tag { get; set; }
+
+        public String Url { get; set; }
+
+        public String Remark { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+namespace WelviDor.Data.Model
+{
+    public class AlipayPost : QueryBase
+    {
+        public int AccountId { get; set; }
+        public int AlipayId { get; set; }
+
+        //银行支付宝账号
+        public string AlipayCode { get; set; }
+        public string UserName { get; set; }
+
+        //排序
+        public int Sort { get; set; }
+
+        //备注
+        public string Remark { get; set; }
+        public StatusEnum Status { get; set; }
+    }
+}
