@@ -40,7 +40,16 @@ namespace WelviDor.Data
     /// 启用
     /// </summary>
     [System.ComponentModel.Description("启用")]
-    Enable = 0x0001
+    Enable = 0x0001,
+
+    [System.ComponentModel.Description("Android")]
+    Android = 0x0002,
+
+    [System.ComponentModel.Description("IOS")]
+    IOS = 0x0004,
+
+    [System.ComponentModel.Description("Android和IOS")]
+    AndroidAndIOS = Android | IOS
   }
 
   [Flags]

@@ -104,6 +104,9 @@ namespace WelviDor.Data
         /// <summary>
         /// 升序
         /// </summary>
-        ASC = 1
+        ASC = 1,
+        Desc = DESC,
+        Asc = ASC,
+        Descending = DESC
     }
 }

@@ -17,5 +17,15 @@ namespace WelviDor.Data.Model {
         GoldMedal = 3, 
         [Description("全民合伙人")]
         Partner = 4,
+        [Description("普通会员")]
+        Buyer = Guest,
+        [Description("优选会员")]
+        SupplyChainPlatformVIP = Ordinary,
+        [Description("银牌大使")]
+        SupplyChainPlatformSVIP = SilverMedal,
+        [Description("金牌总监")]
+        PartnerInternal = GoldMedal,
+        [Description("全民合伙人")]
+        PartnerShare = Partner,
     }
 }

@@ -16,6 +16,14 @@ namespace WelviDor.Data.Model {
         /// 是的
         /// </summary>
         [Description("显示")]
-        Display = 1
+        Display = 1,
+        [Description("显示")]
+        True = Display,
+        [Description("显示")]
+        Yes = Display,
+        [Description("默认")]
+        No = None,
+        [Description("默认")]
+        NoSet = None,
     }
 }

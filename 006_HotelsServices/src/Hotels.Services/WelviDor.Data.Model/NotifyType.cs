@@ -48,5 +48,17 @@ namespace WelviDor.Data.Model {
         /// </summary>
         [Description("提现提醒")]
         Withdrawal = 7,
+        [Description("余额记录")]
+        Asset = Commision,
+        [Description("退款提醒")]
+        Review = Refund,
+        [Description("客服消息")]
+        Service = CustomerService,
+        [Description("默认")]
+        File = None,
+        [Description("物流助手")]
+        Notification = Logistics,
+        [Description("系统通知")]
+        Sys = System,
     }
 }

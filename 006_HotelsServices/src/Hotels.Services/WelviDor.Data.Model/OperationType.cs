@@ -16,6 +16,8 @@ namespace WelviDor.Data.Model {
         /// 出账
         /// </summary>
         [Description("出账")]
-        OperationOut = 1
+        OperationOut = 1,
+        [Description("入账")]
+        Addition = OperationIn,
     }
 }

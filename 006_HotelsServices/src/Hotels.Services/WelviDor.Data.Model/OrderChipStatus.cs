@@ -33,6 +33,8 @@ namespace WelviDor.Data.Model {
         /// 其他
         /// </summary>
         [Description("其他")]
-        Other = 100
+        Other = 100,
+        [Description("订购成功")]
+        Success = ChipSuccess,
     }
 }

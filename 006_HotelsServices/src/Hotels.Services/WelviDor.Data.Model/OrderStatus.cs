@@ -21,6 +21,8 @@ namespace WelviDor.Data.Model {
         /// 禁用
         /// </summary>
         [Description("禁用")]
-        Disable = 2
+        Disable = 2,
+        [Description("启用")]
+        Unpaid = Enable,
     }
 }

@@ -12,6 +12,12 @@ namespace WelviDor.Data.Model {
         [Description("认筹产品单")]
         Chip = 1,
         [Description("其他")]
-        Other = 100
+        Other = 100,
+        [Description("认筹产品单")]
+        SelfOrder = Chip,
+        [Description("认筹产品单")]
+        ShoppingRegistration = Chip,
+        [Description("商城产品单")]
+        Common = Product,
     }
 }

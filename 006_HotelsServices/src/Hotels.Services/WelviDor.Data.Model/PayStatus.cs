@@ -17,5 +17,11 @@ namespace WelviDor.Data.Model {
         Refund = 3,
         [Description("失败")]
         Failure = -1,
+        [Description("未支付")]
+        Waiting = None,
+        [Description("已申请退款")]
+        UnRequest = RefundRequest,
+        [Description("退款成功")]
+        RequestSuccessed = Refund,
     }
 }

@@ -24,5 +24,9 @@ namespace WelviDor.Data.Model {
         /// </summary>
         [Description("认购卷轴支付")]
         ScrollPay = 3,
+        [Description("微信支付")]
+        VXPay = WxPay,
+        [Description("支付宝")]
+        ASPay = AliPay,
     }
 }

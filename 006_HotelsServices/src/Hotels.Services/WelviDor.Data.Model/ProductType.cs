@@ -8,5 +8,7 @@ namespace WelviDor.Data.Model {
         Product = 0,
         [Description("认购商品")]
         ChipProduct = 1,
+        [Description("认购商品")]
+        Chip = ChipProduct,
     }
 }

@@ -16,6 +16,10 @@ namespace WelviDor.Data.Model {
         /// 推荐奖励
         /// </summary>
         [Description("推荐奖励")]
-        RecommendRedPacket =2
+        RecommendRedPacket =2,
+        [Description("登录奖励")]
+        Login = SignRedPacket,
+        [Description("推荐奖励")]
+        Recommend = RecommendRedPacket,
     }
 }

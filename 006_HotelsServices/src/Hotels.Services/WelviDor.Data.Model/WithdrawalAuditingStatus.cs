@@ -24,5 +24,11 @@ namespace WelviDor.Data.Model {
         /// </summary>
         [Description("成功")]
         Success = 4,
+        [Description("已申请提现")]
+        PendingReview = WithdrawalRequest,
+        [Description("驳回")]
+        Disable = Fail,
+        [Description("待转账")]
+        Objection = Auditing,
     }
 }

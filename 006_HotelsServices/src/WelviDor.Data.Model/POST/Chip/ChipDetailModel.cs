@@ -1,0 +1,6 @@
+namespace WelviDor.Data.Model
+{
+    public class ChipDetailModel : ChipDetailInfo
+    {
+    }
+}
