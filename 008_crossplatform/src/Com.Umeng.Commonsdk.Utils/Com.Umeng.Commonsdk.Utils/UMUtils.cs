@@ -45,7 +45,7 @@ namespace Com.Umeng.Commonsdk.Utils {
 
 		// Metadata.xml XPath constructor reference: path="/api/package[@name='com.umeng.commonsdk.utils']/class[@name='UMUtils']/constructor[@name='UMUtils' and count(parameter)=0]"
 		[Register (".ctor", "()V", "")]
-		public UMUtils () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
+		public unsafe UMUtils () : base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			if (Handle != IntPtr.Zero)
 				return;
