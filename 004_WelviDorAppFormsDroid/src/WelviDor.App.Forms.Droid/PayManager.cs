@@ -38,7 +38,7 @@ namespace WelviDor.App.Forms.Droid
         }
         public void AliPayResult(IDictionary<string, string> payResult, PayResultMethod resultMethod) {
 
-            if(payResult!=null && payResult.ContainsKey("result"))
+            if(payResult!=null && payResult.ContainsKey("result") && !string.IsNullOrEmpty(payResult["result"]))
             {
                 string resStr = payResult["result"];
                 AliyPayResult result = JsonConvert.DeserializeObject<AliyPayResult>(resStr);
@@ -46,7 +46,7 @@ namespace WelviDor.App.Forms.Droid
             }
             else
             {
-                resultMethod(new AliyPayResult());
+                resultMethod(new AliyPayResult { alipay_trade_app_pay_response = new alipay_trade_app_pay_response() });
             }
         }
 

@@ -27,6 +27,9 @@ namespace WelviDor.App.CoreBase
         protected IUserDialogs _userDialogs;
         public static UserInfo _userInfo = null;
         static bool isConfirm = false;
+        protected static string apiUrl => WelviDor.App.Core.ConfigDomain.gatewayUrl;
+        protected static string webApiDomain => WelviDor.App.Core.ConfigDomain.ServerRoot + "/";
+        protected static string __domain => WelviDor.App.Core.ConfigDomain.gatewayUrl;
 
         public bool IsBusy
         {
@@ -155,7 +158,7 @@ namespace WelviDor.App.CoreBase
             }
         }
 
-        public delegate void ApiResultMethod<in T>(ServiceResult<T> result);
+        public delegate void ApiResultMethod<T>(ServiceResult<T> result);
 
         /// <summary>
         /// 指定api,异步，实体类返回

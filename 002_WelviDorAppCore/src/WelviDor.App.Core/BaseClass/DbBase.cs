@@ -42,7 +42,7 @@ namespace WelviDor.App.CoreBase
         {
             lock (collisionLock)
             {
-                return database.Table<T>().FirstOrDefault<T>(where);
+                return database.Table<T>().FirstOrDefault(where);
             }
         }
 

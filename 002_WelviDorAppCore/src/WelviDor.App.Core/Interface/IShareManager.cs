@@ -16,13 +16,15 @@ namespace WelviDor.App.CoreBase
         Video,
         Music,
         Gif,     
-        MinApp
+        MinApp,
+        Picture = Img
     }
 
     public enum SharePlatform
     {
         WX,
         QQ,   
-        WX_PengYouQuan
+        WX_PengYouQuan,
+        WeChat = WX, WeiXin = WX, WeChatPY = WX_PengYouQuan, PengYouQuan = WX_PengYouQuan
     }
 }

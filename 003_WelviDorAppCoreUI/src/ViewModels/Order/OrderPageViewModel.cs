@@ -110,6 +110,8 @@ namespace WelviDor.App.CoreUI.ViewModels
             set { SetProperty(ref _productTotalPrice, value); }
         }
 
+        public decimal TripPrice { get; set; }//运费
+
         private decimal _totalPrice;
         /// <summary>
         /// 订单总价
@@ -211,7 +213,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         public void GetGetUserAddress()
         {
            
-        string url =  "https://shop.example:44320/WelviDor/Address/GetUserAddress";
+        string url =  $"{apiUrl}/Address/GetUserAddress";
             ApiPostAsync<List<AddressView>>(url, new AddressUserQuery() { IsDefault = true },
                  async postResult =>
                  {
@@ -274,7 +276,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
             }));
 
-            string userAddressUrl = "https://shop.example:44320/WelviDor/Address/GetUserAddress";
+            string userAddressUrl = $"{apiUrl}/Address/GetUserAddress";
             _userDialogs.ShowLoading("处理中...");
             ApiPostAsync<List<AddressView>>(userAddressUrl, new AddressUserQuery() { IsDefault = true },
                 async postResult =>
@@ -384,7 +386,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
             _userDialogs.ShowLoading("处理中...");
 
-            string createOrderUrl = "https://shop.example:44320/WelviDor/Booking/CreateOrder";
+            string createOrderUrl = $"{apiUrl}/Booking/CreateOrder";
 
             ApiPostAsync<string>(createOrderUrl, new OrderPost()
             {

@@ -11,6 +11,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Xamarin.Forms;
 
 namespace WelviDor.App.CoreUI.ViewModels
 {
@@ -233,7 +234,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             List<OrderModel> dataList = null;
             OrderQuery parm = new OrderQuery() { TradeStatus = (OrderTradeStatus)status, SearchKey = key, Page = page, Sorts = sorts };
-            var url = $"https://shop.example:44320/WelviDor/Order/Order";
+            var url = $"{apiUrl}/Order/Order";
             ApiPostAsync(url, parm, async (ServiceResult<List<OrderModel>> postResult) =>
                 {
                     IsBusy = false;
@@ -306,7 +307,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             if (selectedItem.Order.OrderId > 0)
             {
-                var cancelUrl = $"https://shop.example:44320/WelviDor/Order/Delete?id={selectedItem.Order.OrderId}";
+                var cancelUrl = $"{apiUrl}/Order/Delete?id={selectedItem.Order.OrderId}";
                 ServiceResult<int> cancelResult = await ApiGetAsync<int>(cancelUrl);
 
                 if (cancelResult.Code == "401")
@@ -337,7 +338,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             if (selectedItem.Order.OrderId > 0)
             {
-                var confirmReceiptUrl = $"https://shop.example:44320/WelviDor/Order/ConfirmReceipt?id={selectedItem.Order.OrderId}";
+                var confirmReceiptUrl = $"{apiUrl}/Order/ConfirmReceipt?id={selectedItem.Order.OrderId}";
                 ServiceResult<int> confirmReceiptResult = await ApiGetAsync<int>(confirmReceiptUrl);
 
                 if (confirmReceiptResult.Code == "401")

@@ -85,7 +85,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public async Task GetNewChipProductHeadAsync()
         {
-            var url = $"https://api.shop.example:44320/WelviDor/Banner/GetBannerModel";
+            var url = $"{apiUrl}/Banner/GetBannerModel";
 
             ApiPostAsync<List<BannerSimpleView>>(url,
                 new BannerModelQuery
@@ -154,10 +154,10 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         async Task SearchProductAsync(string key, PageInfo page, List<SortInfo> sorts, bool isMore = false)
         {
-            var url = $"https://api.shop.example:44320/WelviDor/Recommend/GetRecommendModel";
+            var url = $"{apiUrl}/Recommend/GetRecommendModel";
 
             // 调用Rpc
-            ApiPostAsync(url,
+            ApiPostAsync<List<RecommendView>>(url,
                 new RecommendModelQuery
                 {
                     ChannelKey = "AppHome",

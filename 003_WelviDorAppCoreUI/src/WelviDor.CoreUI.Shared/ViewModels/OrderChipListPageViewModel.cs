@@ -284,7 +284,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     break;
             }
 
-            ApiPostAsync<List<OrderChipModel>>("https://shop.example:44320/WelviDor/Order/OrderChip", new OrderChipQuery
+            ApiPostAsync<List<OrderChipModel>>($"{apiUrl}/Order/OrderChip", new OrderChipQuery
             {
                 IsChipSuccess = isChipSuccess,
                 SearchKey = key,

@@ -255,7 +255,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         /// <returns></returns>
         public async Task GetTeamInfoAsync(TimeType type = TimeType.Day)
         {
-            string url = "https://wap.shop.example:44320/WelviDor/Account/TeamUserStatistics";
+            string url = $"{apiUrl}/Account/TeamUserStatistics";
             ApiPostAsync<AccountModel>(url, new AccountUserStatisticsQuery
             {
                 Type = type
@@ -298,7 +298,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         /// <returns></returns>
         public async Task GetTeamMAsync()
         {
-            string url = "https://wap.shop.example:44320/WelviDor/Account/TeamUserMStatistics";
+            string url = $"{apiUrl}/Account/TeamUserMStatistics";
             var postResult = await ApiGetAsync<AccountModel>(url);
             if (postResult.Code == "401")
             {

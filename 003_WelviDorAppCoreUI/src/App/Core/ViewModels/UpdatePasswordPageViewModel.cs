@@ -113,7 +113,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                         return;
                     }
 
-                    string url = "https://wap.shop.example:44320/WelviDor/Account/UpdatePassword";
+                    string url = $"{apiUrl}/Account/UpdatePassword";
                     this.ApiPostAsync<int>(url, new AccountUpdatePasswordPost
                     {
                         Password = Password,

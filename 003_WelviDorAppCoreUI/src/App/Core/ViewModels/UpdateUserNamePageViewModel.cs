@@ -71,7 +71,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 return;
             }
 
-            string url = "https://wap.shop.example:44320/WelviDor/Account/UpdateUserName";
+            string url = $"{apiUrl}/Account/UpdateUserName";
             this.ApiPostAsync<int>(url, new AccountUpdateUserNamePost
             {
                 UserName = UserName

@@ -36,7 +36,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         /// </summary>
         public void GetBannerAsync(string Position)
         {
-            string url = "https://wap.shop.example:44320/WelviDor/Banner/Get";
+            string url = $"{apiUrl}/Banner/Get";
             var postResult = ApiPost<List<BannerView>>(url, new BannerQuery
             {
                 ChannelKey = "Banner",

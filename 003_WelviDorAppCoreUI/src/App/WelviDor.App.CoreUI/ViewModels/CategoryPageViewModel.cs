@@ -75,7 +75,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         protected override void Loading()
         {
-            ApiPostAsync<List<ProductTypeInfo>>("https://wap.shop.example:44320/WelviDor/ProductType/Get",
+            ApiPostAsync<List<ProductTypeInfo>>($"{apiUrl}/ProductType/Get",
                 new ProductTypeQuery { Page = _page },
                async (postResult) =>
                {

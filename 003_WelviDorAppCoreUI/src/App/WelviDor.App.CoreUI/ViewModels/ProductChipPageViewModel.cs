@@ -236,7 +236,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public async Task GetNewChipProductHeadAsync()
         {
-            string banner_url = "https://wap.shop.example:44320/WelviDor/Banner/GetBannerModel";
+            string banner_url = $"{apiUrl}/Banner/GetBannerModel";
 
             try
             {
@@ -264,7 +264,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         private async Task GetChipDetailToday()
         {
-            string url = "https://wap.shop.example:44320/WelviDor/ChipDetail/GetTodayChipModel";
+            string url = $"{apiUrl}/ChipDetail/GetTodayChipModel";
 
             ApiPostAsync<List<ChipDetailView>>(url,
                 new ChipDetailTodayQuery(),
@@ -295,7 +295,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         private async Task SearchChipDetailHistoryAsync(string key, PageInfo page, List<SortInfo> sorts, bool isMore = false)
         {
-            string url = "https://wap.shop.example:44320/WelviDor/ChipDetail/GetHistoryChipModel";
+            string url = $"{apiUrl}/ChipDetail/GetHistoryChipModel";
 
             ApiPostAsync<List<ChipDetailView>>(url,
                 new ProductSimpleQuery

@@ -129,7 +129,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             try
             {
-                var url = "https://store.example:44320/WelviDor/Banner/GetBannerModel";
+                var url = $"{apiUrl}/Banner/GetBannerModel";
                 ApiPostAsync<List<BannerSimpleView>>(url, new BannerModelQuery()
                 {
                     ChannelKey = "ProductSearch",
@@ -163,7 +163,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public async Task GetNewThisWeekHeadAsync()
         {
-            var url = "https://store.example:44320/WelviDor/Banner/GetBannerModel";
+            var url = $"{apiUrl}/Banner/GetBannerModel";
             ApiPostAsync<List<BannerSimpleView>>(url, new BannerModelQuery()
             {
                 ChannelKey = "NewThisWeek",
@@ -296,7 +296,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         private async Task SearchProductAsync(string key, PageInfo page, List<SortInfo> sorts, bool isMore = false)
         {
-            var url = "https://store.example:44320/WelviDor/Product/GetNewThisWeek";
+            var url = $"{apiUrl}/Product/GetNewThisWeek";
             ApiPostAsync<List<ProductSimpleView>>(url, new ProductThisWeekQuery()
             {
                 SearchKey = key,

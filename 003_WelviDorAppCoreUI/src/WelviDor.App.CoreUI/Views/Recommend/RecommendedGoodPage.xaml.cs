@@ -5,6 +5,7 @@ using WelviDor.Data.Model.Goods;
 using WelviDor.Data.Goods;
 using WelviDor.App.Core.Auth;
 using WelviDor.App.CoreUI.ViewModels.Recommend;
+using Xamarin.Forms.Xaml;
 
 namespace WelviDor.App.CoreUI.Views
 {

@@ -63,7 +63,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                         {
                             ServiceResult<int> result = null;
 
-                            var api = "https://wap.shop.example:44320/WelviDor/Account/CheckPayPassword?payPassword=" + Uri.EscapeDataString(this.PayPassword ?? string.Empty);
+                            var api = $"{apiUrl}/Account/CheckPayPassword?payPassword=" + Uri.EscapeDataString(this.PayPassword ?? string.Empty);
 
                             result = await ApiGetAsync<int>(api);
 

@@ -245,7 +245,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         protected override void Loading()
         {
-            string url = "https://gateway.example:44320/WelviDor/Banner/GetBannerModel";
+            string url = $"{apiUrl}/Banner/GetBannerModel";
             ApiPostAsync<List<BannerSimpleView>>(url, new BannerModelQuery()
             {
                 ChannelKey = "ProductSearch",
@@ -304,7 +304,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         /// <returns></returns>
         async Task SearchProductAsync(string key, PageInfo page, List<SortInfo> sorts, bool isMore = false)
         {
-            string url = "https://gateway.example:44320/WelviDor/Recommend/GetRecommendModel";
+            string url = $"{apiUrl}/Recommend/GetRecommendModel";
 
             ApiPostAsync<List<RecommendView>>(url, new RecommendModelQuery()
             {

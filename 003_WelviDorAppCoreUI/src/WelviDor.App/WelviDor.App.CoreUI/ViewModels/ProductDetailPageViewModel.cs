@@ -134,7 +134,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                    try
                    {
-                       string url_ProductCollect_Save = "https://api.shop.example:44320/WelviDor/ProductCollect/Save";
+                       string url_ProductCollect_Save = $"{apiUrl}/ProductCollect/Save";
                        var postResult_ProductCollect_Save = await ApiPostAsync<int>(url_ProductCollect_Save, new ProductCollectPost
                        {
                            ProductId = ProductData.ProductId,
@@ -195,7 +195,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 }
             }
 
-            string url_BookingCart_Save = "https://api.shop.example:44320/WelviDor/Cart/Save";
+            string url_BookingCart_Save = $"{apiUrl}/Cart/Save";
             ApiPostAsync<CartModel>(url_BookingCart_Save, new CartPost
             {
                 ProductId = ProductData.ProductId,
@@ -292,7 +292,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                    _userDialogs.ShowLoading("正在资格验证");
 
-                   string url_ProductChip_IsChipQualification = "https://api.shop.example:44320/WelviDor/Booking/CheckChipQualification";
+                   string url_ProductChip_IsChipQualification = $"{apiUrl}/Booking/CheckChipQualification";
                    ApiPostAsync<string>(url_ProductChip_IsChipQualification, new OrderPost
                    {
                        ProductList = new List<ProductOrder>
@@ -390,7 +390,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public async Task GetProductAsync(int productId, int chipDetailId)
         {
-            string url = "https://api.shop.example:44320/WelviDor/Product/GetProductDetail";
+            string url = $"{apiUrl}/Product/GetProductDetail";
             ApiPostAsync<ProductDetailModel>(url, new ProductDetailModelQuery
             {
                 ProductId = productId,
@@ -475,7 +475,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public async Task GetProductCommentAsync(int productId)
         {
-            string url = "https://api.shop.example:44320/WelviDor/ProductComment/Get";
+            string url = $"{apiUrl}/ProductComment/Get";
             ApiPostAsync<List<ProductCommentDataModel>>(url, new ProductCommentQuery
             {
                 ProductId = productId
@@ -526,7 +526,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         }
         public async Task CheckProductCollect(int productId)
         {
-            string url = "https://api.shop.example:44320/WelviDor/ProductCollect/CheckProductCollect";
+            string url = $"{apiUrl}/ProductCollect/CheckProductCollect";
             ApiPostAsync<ProductCollectInfo>(url, new ProductCollectQuery
             {
                 ProductId = productId

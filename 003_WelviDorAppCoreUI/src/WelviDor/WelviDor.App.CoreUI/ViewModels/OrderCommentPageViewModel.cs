@@ -93,7 +93,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public void GetProductComment(int oderId)
         {
-            var url = "https://api.shop.example:44320/WelviDor/ProductComment/GetAccountComment";
+            var url = $"{apiUrl}/ProductComment/GetAccountComment";
             ApiPostAsync<List<ProductCommentDataModel>>(url, new ProductCommentQuery
             {
                 OrderId = oderId
@@ -201,7 +201,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     if (ImgList != null
                     && ImgList.Count > 0)
                     {
-                        var uploadUrl = "https://api.shop.example:44320/WelviDor/Upload/Upload";
+                        var uploadUrl = $"{apiUrl}/Upload/Upload";
 
                         foreach (var item in ImgList)
                         {
@@ -215,7 +215,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                             }
                         }
                     }
-                    var url = "https://api.shop.example:44320/WelviDor/ProductComment/Save";
+                    var url = $"{apiUrl}/ProductComment/Save";
                     postResult = ApiPost<int>(url, new ProductCommentPost
                     {
                         OrderId = ProductCommentData.OrderId,

@@ -34,6 +34,8 @@ namespace WelviDor.App.CoreUI.ViewModels
             set { SetProperty(ref _productTotalPrice, value); }
         }
 
+        public decimal TripPrice { get; set; }//运费
+
         private decimal _totalPrice;
         public decimal TotalPrice
         {
@@ -235,7 +237,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         private async Task GetMyOrderAsync(int orderId)
         {
 
-            var url = "https://api.shop.example:44320/WelviDor/Order/GetDetail?id=" + orderId;
+            var url = $"{apiUrl}/Order/GetDetail?id=" + orderId;
 
             var postResult = await ApiGetAsync<OrderModel>(url);
             if (postResult.Code == "401")
@@ -383,7 +385,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             {
                 if (OrderData.Order.OrderId > 0)
                 {
-                    var url = "https://api.shop.example:44320/WelviDor/Order/Delete?id=" + OrderData.Order.OrderId;
+                    var url = $"{apiUrl}/Order/Delete?id=" + OrderData.Order.OrderId;
                     var postResult = await ApiGetAsync<int>(url);
                     if (postResult != null)
                     {
@@ -407,7 +409,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             if (OrderData.Order.OrderId > 0)
             {
-                var url = "https://api.shop.example:44320/WelviDor/Order/ConfirmReceipt?id=" + OrderData.Order.OrderId;
+                var url = $"{apiUrl}/Order/ConfirmReceipt?id=" + OrderData.Order.OrderId;
                 var postResult = await ApiGetAsync<int>(url);
                 if (postResult.Code == "401")
                 {

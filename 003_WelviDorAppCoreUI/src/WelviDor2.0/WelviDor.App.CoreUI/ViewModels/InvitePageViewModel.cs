@@ -158,7 +158,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     if (base.UserInfo != null)
                     {
                         var accountId = base.UserInfo.AccountId;
-                        var url = $"https://shop.example:44320/WelviDor/Account/GetPoster?content={accountId}";
+                        var url = $"{apiUrl}/Account/GetPoster?content={accountId}";
                         postResult = base.ApiGet<string>(url);
                     }
                 }

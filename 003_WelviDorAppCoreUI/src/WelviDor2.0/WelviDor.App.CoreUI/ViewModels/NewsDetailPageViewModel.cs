@@ -50,7 +50,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public void GetNews(int bannerId)
         {
-            var url = "https://shop.example:44320/WelviDor/Banner/Get";
+            var url = $"{apiUrl}/Banner/Get";
             var query = new BannerQuery { BannerId = bannerId };
             base.ApiPostAsync<List<BannerView>>(url, query, postResult =>
             {
@@ -63,7 +63,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     if (postResult.Data != null)
                     {
                         News = postResult.Data[0];
-                        base.ApiGet<int>($"https://shop.example:44320/WelviDor/Banner/ReadNumber?id={bannerId}");
+                        base.ApiGet<int>($"{apiUrl}/Banner/ReadNumber?id={bannerId}");
                     }
                 }
             });

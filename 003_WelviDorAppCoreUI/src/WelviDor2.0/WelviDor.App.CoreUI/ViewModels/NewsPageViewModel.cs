@@ -10,6 +10,7 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
+using Xamarin.Forms;
 
 namespace WelviDor.App.CoreUI.ViewModels
 {
@@ -81,7 +82,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         async private Task SearchNewsAsync(string key, PageInfo page, List<SortInfo> sorts, bool isMore = false)
         {
             List<BannerSimpleView> dataList = null;
-            var url = "https://shop.example:44320/WelviDor/Banner/GetBannerModel";
+            var url = $"{apiUrl}/Banner/GetBannerModel";
             var query = new BannerModelQuery { ChannelKey = "AppHome", PositionKey = "AppHomeTescoTimes", IsDefaultDisplay = DefaultDisplay.Yes, Page = page, Sorts = sorts };
 
             base.ApiPostAsync<List<BannerSimpleView>>(url, query, postResult =>

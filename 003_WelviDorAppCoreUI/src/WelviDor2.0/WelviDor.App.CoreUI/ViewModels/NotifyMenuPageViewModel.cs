@@ -3,6 +3,7 @@ using WelviDor.App.CoreBase;
 using WelviDor.Data;
 using System;
 using System.Windows.Input;
+using Xamarin.Forms;
 
 namespace WelviDor.App.CoreUI.ViewModels
 {

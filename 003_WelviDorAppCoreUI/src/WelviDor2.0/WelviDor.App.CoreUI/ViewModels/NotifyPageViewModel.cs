@@ -9,6 +9,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Prism.Mvvm;
+using Xamarin.Forms;
 
 namespace WelviDor.App.CoreUI.ViewModels
 {
@@ -109,7 +110,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         async private Task SearchNotifyAsync(string key, PageInfo page, List<SortInfo> sorts, bool isMore = false)
         {
             List<NotifyInfo> dataList = null;
-            var url = "https://shop.example:44320/WelviDor/Notify/GetByUser";
+            var url = $"{apiUrl}/Notify/GetByUser";
             var query = new WithdrawalQuery { Page = page, Sorts = sorts };
             base.ApiPostAsync<List<NotifyInfo>>(url, query, postResult =>
              {
@@ -254,7 +255,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             {
                 if (item != null && item.Notify.NotifyId > 0 && item.Notify.IsRead==false)
                 {
-                    var url = $"https://shop.example:44320/WelviDor/Notify/ReadNotify?id={item.Notify.NotifyId}";
+                    var url = $"{apiUrl}/Notify/ReadNotify?id={item.Notify.NotifyId}";
                     var postResult = await base.ApiGetAsync<int>(url);
                     if (postResult.Code == "401")
                     {
@@ -279,7 +280,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             if (selectedItem.Notify.NotifyId > 0)
             {
-                var url = $"https://shop.example:44320/WelviDor/Notify/ReadNotify?id={selectedItem.Notify.NotifyId}";
+                var url = $"{apiUrl}/Notify/ReadNotify?id={selectedItem.Notify.NotifyId}";
 
                 var postResult = await base.ApiGetAsync<int>(url);
                 if (postResult.Code == "401")

@@ -280,7 +280,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         private async Task SearchProductAsync(string key, PageInfo page, List<SortInfo> sorts, bool isMore = false)
         {
-            ApiPostAsync<List<ProductSimpleView>>("https://store.example:44320/WelviDor/Product/GetSimple"
+            ApiPostAsync<List<ProductSimpleView>>($"{apiUrl}/Product/GetSimple"
             , new ProductSimpleQuery { SearchKey = key, Page = page, Sorts = sorts }
             , async (postResult) =>
            {
@@ -322,7 +322,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                        this.ProductList = new ObservableCollection<ProductSimpleView>(dataList);
                }
 
-               const string getTypeUrl = "https://store.example:44320/WelviDor/ProductType/Get";
+               string getTypeUrl = $"{apiUrl}/ProductType/Get";
                var getTypeData = new ProductTypeQuery { IsByParentName = true, SearchKey = _searchKey };
                if (string.IsNullOrEmpty(_searchKey))
                {

@@ -106,7 +106,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     return;
                 }
 
-                var url = "https://api.shop.example:44320/WelviDor/AccountDefault/Register";
+                var url = $"{apiUrl}/AccountDefault/Register";
 
                 ApiPostAsync<SSCustomer>(url, new AccountRegisterPost { UserName = UserName, Phone = Phone, Password = Password, NewPassword = NewPassword, VerificationCode = VerificationCode }, async (postResult) =>
                  {
@@ -143,7 +143,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     return;
                 }
 
-                var url = "https://api.shop.example:44320/WelviDor/AccountDefault/VerificationCode";
+                var url = $"{apiUrl}/AccountDefault/VerificationCode";
                 ApiPostAsync<string>(url, new VerificationCodePost { Mobile = Phone }, async (postResult) =>
                 {
                     if (postResult.Code != "0")

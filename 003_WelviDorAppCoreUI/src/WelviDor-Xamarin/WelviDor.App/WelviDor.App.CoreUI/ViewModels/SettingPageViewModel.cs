@@ -96,7 +96,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 await Task.Factory.StartNew(() =>
                 {
                     var fileContent = new StreamContent(photo.GetStream());
-                    postResult = ApiHttpContentPost<string>("https://api.shop.example:44320/WelviDor/Account/UploadPicture", fileContent);
+                    postResult = ApiHttpContentPost<string>($"{apiUrl}/Account/UploadPicture", fileContent);
                     _userDialogs.HideLoading();
                 });
 
@@ -185,7 +185,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             try
             {
-                var url = "https://api.shop.example:44320/WelviDor/Banner/Get";
+                var url = $"{apiUrl}/Banner/Get";
                 ServiceResult<System.Collections.Generic.List<BannerView>> postResult =
                     await ApiPostAsync<System.Collections.Generic.List<BannerView>>(url, new BannerQuery { ChannelKey = "Banner", PositionKey = Position });
 

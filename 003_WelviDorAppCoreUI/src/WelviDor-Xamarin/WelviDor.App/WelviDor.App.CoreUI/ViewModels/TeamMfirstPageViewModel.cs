@@ -146,7 +146,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     break;
             }
 
-            var url = "https://api.shop.example:44320/WelviDor" + webApiUrl;
+            var url = apiUrl + webApiUrl;
             ApiPostAsync<List<AccountProfileInfo>>(url, new QueryBase { Page = page, Sorts = sorts }, async (postResult) =>
             {
                 IsBusy = false;

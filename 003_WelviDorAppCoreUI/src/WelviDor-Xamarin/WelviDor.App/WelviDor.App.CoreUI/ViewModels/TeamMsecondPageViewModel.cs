@@ -36,7 +36,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public async Task GetTeamUserAsync()
         {
-            var url = "https://api.shop.example:44320/WelviDor/Account/TeamUserMSecond";
+            var url = $"{apiUrl}/Account/TeamUserMSecond";
             ServiceResult<List<AccountProfileInfo>> postResult = await ApiGetAsync<List<AccountProfileInfo>>(url);
             if (postResult.Code == "401")
             {

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Xamarin.Forms;
 
 namespace WelviDor.App.CoreUI.ViewModels
 {
@@ -143,7 +144,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 try
                 {
                     //Post
-                    var postUrl = "https://api.shop.example:44320/WelviDor/ThirdCity/Get?query=all";
+                    var postUrl = $"{apiUrl}/ThirdCity/Get?query=all";
                     postResult = ApiGet<List<ThirdCityInfo>>(postUrl);
                 }
                 catch (Exception ex)
@@ -224,7 +225,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                         DetailedAddress = Address,
                         IsDefault = IsDefaultImg == "address_switch_open"
                     };
-                    var postUrl = "https://api.shop.example:44320/WelviDor/Address/Save";
+                    var postUrl = $"{apiUrl}/Address/Save";
                     var postResult = await ApiPostAsync<int>(postUrl, queryPost);
                     if (postResult.Code == "401")
                     {
@@ -316,7 +317,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                         {
                             if (confirm)
                             {
-                                var postUrl = "https://api.shop.example:44320/WelviDor/Address/Delete?id=" + AddressInfo.AddressId;
+                                var postUrl = $"{apiUrl}/Address/Delete?id=" + AddressInfo.AddressId;
                                 var postResult = await ApiGetAsync<int>(postUrl);
                                 if (postResult.Code == "401")
                                 {
@@ -348,7 +349,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         public async Task GetAddressAsync(int addressId)
         {
             //Post
-            var postUrl = "https://api.shop.example:44320/WelviDor/Address/GetUserAddress";
+            var postUrl = $"{apiUrl}/Address/GetUserAddress";
             ApiPostAsync<List<AddressInfo>>(postUrl, new AddressUserQuery() { AddressId = addressId }, async (postResult) =>
             {
                 if (postResult.Code == "401")

@@ -9,6 +9,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Xamarin.Forms;
 
 namespace WelviDor.App.CoreUI.ViewModels
 {
@@ -239,7 +240,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         private async Task GetAddressAsync(PageInfo page, List<SortInfo> sorts, bool isMore = false)
         {
             //Post
-            var postUrl = "https://api.shop.example:44320/WelviDor/Address/GetUserAddress";
+            var postUrl = $"{apiUrl}/Address/GetUserAddress";
             ApiPostAsync<List<AddressView>>(postUrl, new AddressUserQuery()
             {
                 Page = page,
@@ -323,7 +324,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 try
                 {
                     //Post
-                    var postUrl = "https://api.shop.example:44320/WelviDor/ThirdCity/Get?query=all";
+                    var postUrl = $"{apiUrl}/ThirdCity/Get?query=all";
                     postResult = ApiGet<List<ThirdCityInfo>>(postUrl);
                 }
                 catch (Exception ex)

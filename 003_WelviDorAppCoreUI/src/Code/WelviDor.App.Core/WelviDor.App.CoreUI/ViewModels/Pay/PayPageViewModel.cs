@@ -241,7 +241,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             IsValidatePassed = false;
             ServiceResult<string> postResult = null;
-            string url = $"https://store-api.example:44320/WelviDor/Booking/CheckChipCount?orderCode={Order.OrderCode}";
+            string url = $"{apiUrl}/Booking/CheckChipCount?orderCode={Order.OrderCode}";
             postResult = await ApiGetAsync<string>(url);
             _userDialogs.HideLoading();
             if (postResult == null || postResult.Code != "0")
@@ -350,7 +350,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         private async Task ScrollPayAsync()
         {
             _userDialogs.ShowLoading("正在支付");
-            var url = $"https://store-api.example:44320/WelviDor/Pay/ScrollPayPay?code={Order.OrderCode}";
+            var url = $"{apiUrl}/Pay/ScrollPayPay?code={Order.OrderCode}";
             var postResult = await ApiGetAsync<int>(url);
             _userDialogs.HideLoading();
             if (postResult != null && postResult.Code == "0")
@@ -373,7 +373,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             _userDialogs.ShowLoading("正在支付");
 
-            var url = $"https://store-api.example:44320/WelviDor/Pay/CommisionPay?code={Order.OrderCode}";
+            var url = $"{apiUrl}/Pay/CommisionPay?code={Order.OrderCode}";
 
             var postResult = await ApiGetAsync<int>(url);
             _userDialogs.HideLoading();
@@ -396,7 +396,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         /// <param name="orderCode"></param>
         private async Task GetMyOrder(string orderCode)
         {
-            var url = "https://store-api.example:44320/WelviDor/Order/GetOrderInfo";
+            var url = $"{apiUrl}/Order/GetOrderInfo";
             ApiPostAsync<OrderInfo>(url, new OrderQuery() { OrderCode = orderCode }, async (postResult) =>
             {
                 _userDialogs.HideLoading();
@@ -426,7 +426,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     if (Order != null && Order.Type == OrderType.Chip) //是商品认购才有卷轴支付
                     {
 
-                        string userScrollUrl = "https://store-api.example:44320/WelviDor/Account/GetProfile";
+                        string userScrollUrl = $"{apiUrl}/Account/GetProfile";
                         //获取会员信息
                         var userScroll = await ApiGetAsync<AccountProfileInfo>(userScrollUrl);
                         if (userScroll != null && userScroll.Data != null)
@@ -476,7 +476,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             if (Order.Type == OrderType.Chip)
             {
 
-                string getOrderurl = "https://store-api.example:44320/WelviDor/Order/GetOrderInfo";
+                string getOrderurl = $"{apiUrl}/Order/GetOrderInfo";
                 ApiPostAsync<OrderInfo>(getOrderurl, new OrderQuery() { OrderCode = Order.OrderCode }, async (postResult) =>
                 {
                     if (postResult.Code == "401")
@@ -545,7 +545,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             if (UserInfo != null && UserInfo.AccountId > 0)
             {
                 ServiceResult<int> postResult = null;
-                string url = "https://store-api.example:44320/WelviDor/Account/IsExistPayPassword";
+                string url = $"{apiUrl}/Account/IsExistPayPassword";
                 postResult = await ApiGetAsync<int>(url);
 
                 if (postResult == null)

@@ -1,0 +1,7 @@
+namespace WelviDor.App.Core
+{
+    public interface IVersionManager
+    {
+        string GetVersion();
+    }
+}
