@@ -3,8 +3,11 @@
 // starts as on a phone, pumps the Xamarin.Forms UI thread (Android's main thread: everything app-side runs there) and
 // plays the phone's user from standard input, one command a line, each posted to the UI thread:
 //   screen                   the visible page as an indented tree (x:Name, text, bound commands, list items)
-//   tap <x:Name|text> [n]    what a finger does there; n picks the n-th match, or the n-th item of a list
-//   type <x:Name> <text>     sets an entry's text (found by x:Name, else by placeholder); bindings carry it to the VM
+//   tap <x:Name|text> [n]    what a finger does there; n picks the n-th match, or the n-th item of a list; an area with
+//                            no name or text is found by the command its tap is bound to (`screen` shows it as tap=X)
+//   type <x:Name> <text>     sets an entry's text (found by x:Name, else by placeholder, else by type); bindings carry it
+//   scroll <x:Name|type>     flings that ScrollView to its end (bottom, or right when horizontal): Scrolled fires there
+//   pull [x:Name|type|first] pulls a PullToRefreshLayout (Refresh) or a ListView (BeginRefresh) down to refresh
 //   back | ok | cancel | wait <s> | quit
 // Dialogs, toasts and loading text are printed as [alert] …, [confirm] …, [toast] …, [loading] …; after each command the
 // host waits until the UI thread is idle and HTTP calls have settled. Options: --server <ApiUrl>, --home <dir> (the
@@ -226,7 +229,8 @@ namespace Device
                 case "type":
                     var parts = rest.Split(' ', 2);
                     var input = All(Screen()).Select(n => n.Element).OfType<InputView>().FirstOrDefault(e => e.StyleId == parts[0])
-                        ?? All(Screen()).Select(n => n.Element).OfType<InputView>().FirstOrDefault(e => e.Placeholder == parts[0]);
+                        ?? All(Screen()).Select(n => n.Element).OfType<InputView>().FirstOrDefault(e => e.Placeholder == parts[0])
+                        ?? All(Screen()).Select(n => n.Element).OfType<InputView>().FirstOrDefault(e => e.GetType().Name == parts[0]);
                     if (input == null)
                         Console.WriteLine($"[device] no input named '{parts[0]}' on screen");
                     else
@@ -235,8 +239,21 @@ namespace Device
                 case "back":
                     Back();
                     break;
+                case "scroll":
+                    if (Pick<ScrollView>(rest) is ScrollView scroll)
+                    {
+                        var across = scroll.Orientation == ScrollOrientation.Horizontal;
+                        scroll.SetScrolledPosition(across ? Math.Max(scroll.ContentSize.Width - scroll.Width, 0) : scroll.ScrollX,
+                            across ? scroll.ScrollY : Math.Max(scroll.ContentSize.Height - scroll.Height, 0));
+                    }
+                    break;
+                case "pull":
+                    var pulled = Pick<View>(rest, v => v is PullToRefreshLayout || v is ListView);
+                    if (pulled is PullToRefreshLayout layout ? !layout.Refresh() : pulled is ListView list && !Pulled(list))
+                        Console.WriteLine($"[device] '{rest}' does not refresh now");
+                    break;
                 default:
-                    Console.WriteLine("[device] commands: screen | tap <x:Name|text> [n] | type <x:Name> <text> | back | ok | cancel | wait <s> | quit");
+                    Console.WriteLine("[device] commands: screen | tap <x:Name|text> [n] | type <x:Name> <text> | scroll <x:Name> | pull [x:Name] | back | ok | cancel | wait <s> | quit");
                     break;
             }
         }
@@ -332,7 +349,7 @@ namespace Device
                 if (child is VisualElement)
                     Add(node, child);
             // templated item lists (a HorizontalScrollView holds its items in an inner row)
-            var items = element is WrapLayout || element is DynamicStackLayout ? node.Kids
+            var items = element is WrapLayout || element is DynamicStackLayout || element is CarouselView.FormsPlugin.Abstractions.CarouselViewControl ? node.Kids
                 : element is HorizontalScrollView scroll && scroll.ItemsSource != null ? node.Kids.SelectMany(k => k.Kids).ToList() : null;
             if (items != null)
             {
@@ -360,6 +377,15 @@ namespace Device
                     break;
                 case CheckBoxImg check:
                     line.Append(check.Checked ? " [x]" : " [ ]");
+                    break;
+                case BoxView box when box.GetBinding(BoxView.ColorProperty) != null:
+                    line.Append(" color=").Append(box.Color);
+                    break;
+                case Xam.Forms.QRCode qr when qr.Content != null:
+                    line.Append(" content=").Append(Quote(qr.Content));
+                    break;
+                case Microcharts.Forms.ChartView chart when chart.Chart?.Entries != null:
+                    line.Append(' ').Append(string.Join(" ", chart.Chart.Entries.Select(e => $"{e.Label}={e.Value}")));
                     break;
                 case Button button:
                     node.Tap = button.SendClicked;
@@ -412,6 +438,8 @@ namespace Device
                     return page.Title;
                 case TextCell cell:
                     return cell.Text;
+                case WebView web: // what the page shows: an HTML page's text, or the address it loads
+                    return web.Source is HtmlWebViewSource html ? System.Text.RegularExpressions.Regex.Replace(html.Html ?? "", "<[^>]+>", "") : (web.Source as UrlWebViewSource)?.Url;
                 default:
                     return null;
             }
@@ -461,7 +489,8 @@ namespace Device
                     yield return n;
         }
 
-        static List<Node> Find(Node screen, string target) => All(screen).Where(n => n.Name == target || n.Text == target && !(n.Element is Page && n.Tap == null)).ToList();
+        static List<Node> Find(Node screen, string target) => All(screen).Where(n => n.Name == target || n.Text == target && !(n.Element is Page && n.Tap == null)
+            || n.Tap != null && n.Line != null && n.Line.Split(' ').Contains("tap=" + target)).ToList();
 
         // ---- what a finger does -----------------------------------------------------------------------------------
 
@@ -488,6 +517,25 @@ namespace Device
                 Console.WriteLine($"[device] '{target}' is disabled");
             else
                 hit.Tap();
+        }
+
+        // The element on screen a gesture acts on: by x:Name, else by type name; "first" (or nothing) takes the first that fits.
+        static T Pick<T>(string target, Func<T, bool> fits = null) where T : Element
+        {
+            var all = All(Screen()).Select(n => n.Element).OfType<T>().Where(e => fits == null || fits(e)).ToList();
+            var hit = target == "" || target == "first" ? all.FirstOrDefault()
+                : all.FirstOrDefault(e => e.StyleId == target) ?? all.FirstOrDefault(e => e.GetType().Name == target);
+            if (hit == null)
+                Console.WriteLine($"[device] no {(typeof(T) == typeof(View) ? "pull-to-refresh" : typeof(T).Name)} '{target}' on screen");
+            return hit;
+        }
+
+        static bool Pulled(ListView list)
+        {
+            var can = list.IsPullToRefreshEnabled && list.IsEnabled && !list.IsRefreshing;
+            if (can)
+                list.BeginRefresh();
+            return can;
         }
 
         static Node Handler(Node node)

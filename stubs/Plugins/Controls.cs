@@ -1,5 +1,6 @@
 // Stand-ins for CarouselView.FormsPlugin, Microcharts(.Forms) and Xam.Forms.QRCode (not served here):
-// plain views with the bindable properties the app's XAML sets, nothing drawn; Microcharts' chart and entry types.
+// plain views with the bindable properties the app's XAML sets, nothing drawn (the carousel holds one ItemTemplate view per
+// item, as its pager does); Microcharts' chart and entry types.
 using System.Collections;
 using System.Collections.Generic;
 using SkiaSharp;
@@ -11,8 +12,10 @@ namespace CarouselView.FormsPlugin.Abstractions
 
     public class CarouselViewControl : View
     {
-        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(CarouselViewControl), null);
-        public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(CarouselViewControl), null);
+        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(CarouselViewControl), null,
+            propertyChanged: (b, o, n) => ((CarouselViewControl)b).Realize());
+        public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(CarouselViewControl), null,
+            propertyChanged: (b, o, n) => ((CarouselViewControl)b).Realize());
         public static readonly BindableProperty PositionProperty = BindableProperty.Create(nameof(Position), typeof(int), typeof(CarouselViewControl), 0, BindingMode.TwoWay);
         public static readonly BindableProperty OrientationProperty = BindableProperty.Create(nameof(Orientation), typeof(CarouselViewOrientation), typeof(CarouselViewControl), CarouselViewOrientation.Horizontal);
         public static readonly BindableProperty IsSwipeEnabledProperty = BindableProperty.Create(nameof(IsSwipeEnabled), typeof(bool), typeof(CarouselViewControl), true);
@@ -28,6 +31,24 @@ namespace CarouselView.FormsPlugin.Abstractions
         public bool ShowIndicators { get => (bool)GetValue(ShowIndicatorsProperty); set => SetValue(ShowIndicatorsProperty, value); }
         public Color IndicatorsTintColor { get => (Color)GetValue(IndicatorsTintColorProperty); set => SetValue(IndicatorsTintColorProperty, value); }
         public Color CurrentPageIndicatorTintColor { get => (Color)GetValue(CurrentPageIndicatorTintColorProperty); set => SetValue(CurrentPageIndicatorTintColorProperty, value); }
+
+        readonly List<View> _pages = new List<View>();
+
+        void Realize()
+        {
+            foreach (var page in _pages)
+                RemoveLogicalChild(page);
+            _pages.Clear();
+            if (ItemsSource == null || ItemTemplate == null)
+                return;
+            foreach (var item in ItemsSource)
+            {
+                var page = (View)ItemTemplate.CreateContent();
+                page.BindingContext = item;
+                _pages.Add(page);
+                AddLogicalChild(page);
+            }
+        }
     }
 }
 

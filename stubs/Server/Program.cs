@@ -13,6 +13,7 @@ using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using WelviDor.Data;
@@ -46,8 +47,9 @@ namespace WelviDor.Server
                 return Results.Bytes(Placeholder, "image/png");
             });
             app.MapGet("/Invite/{id:int}", (int id) => Results.Content(InvitePage.Replace("{PARENT}", id.ToString()), "text/html; charset=utf-8"));
+            app.Start();
             Console.WriteLine($"WelviDor stand-in server on http://localhost:{port}/WelviDor  (pay service /PayService, files /Files/, invite /Invite/)");
-            app.Run();
+            app.WaitForShutdown();
         }
 
         static readonly byte[] Placeholder = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");

@@ -335,6 +335,8 @@ namespace Xamarin.Forms
                     value = value.ToString();
                 else if (type.IsEnum && value is string es)
                     value = Enum.Parse(type, es, true);
+                else if (type == typeof(Color) && value is string hex) // Color's type converter applies to binding values
+                    value = Color.FromHex(hex);
                 else
                     value = System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
                 return true;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -31,14 +32,19 @@ namespace WelviDor.Tests
 
         public string ApiUrl { get; }
 
-        public Shop()
+        public Shop() : this(null)
+        {
+        }
+
+        /// <summary>A server of its own, with these environment variables (e.g. TZ, the server's time zone).</summary>
+        internal Shop(IDictionary<string, string> environment)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             ApiUrl = $"http://localhost:{port}/WelviDor";
-            server = Start(Built("stubs/Server", "WelviDor.Server.dll"), port.ToString());
+            server = Start(Built("stubs/Server", "WelviDor.Server.dll"), port.ToString(), environment);
             server.OutputDataReceived += (s, e) => { if (e.Data != null) log.Enqueue(e.Data); };
             server.BeginOutputReadLine();
             server.BeginErrorReadLine();
@@ -62,14 +68,20 @@ namespace WelviDor.Tests
         static string Built(string project, string dll) =>
             Directory.GetFiles(Path.Combine(Root(), project, "bin"), dll, SearchOption.AllDirectories).OrderByDescending(File.GetLastWriteTimeUtc).First();
 
-        static Process Start(string dll, string args) => Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" {args}")
+        static Process Start(string dll, string args, IDictionary<string, string> environment = null)
         {
-            RedirectStandardInput = true,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-            StandardOutputEncoding = Encoding.UTF8,
-            UseShellExecute = false,
-        });
+            var info = new ProcessStartInfo("dotnet", $"\"{dll}\" {args}")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                StandardOutputEncoding = Encoding.UTF8,
+                UseShellExecute = false,
+            };
+            foreach (var variable in environment ?? new Dictionary<string, string>())
+                info.Environment[variable.Key] = variable.Value;
+            return Process.Start(info);
+        }
 
         /// <summary>The last SMS code the server's gateway printed for this phone.</summary>
         public string Sms(string phone) =>
@@ -103,10 +115,10 @@ namespace WelviDor.Tests
         /// Runs the device on a phone whose storage is <paramref name="home"/> (a new one if null) with these commands,
         /// one a line; returns what the screen showed.
         /// </summary>
-        public string Device(string commands, string home = null)
+        public string Device(string commands, string home = null, IDictionary<string, string> environment = null)
         {
             home ??= Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "welvidor-phone-" + Guid.NewGuid().ToString("N"))).FullName;
-            var device = Start(Built("stubs/Device", "Device.dll"), $"--server {ApiUrl} --home \"{home}\"");
+            var device = Start(Built("stubs/Device", "Device.dll"), $"--server {ApiUrl} --home \"{home}\"", environment);
             var output = new StringBuilder();
             device.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
             device.BeginOutputReadLine();

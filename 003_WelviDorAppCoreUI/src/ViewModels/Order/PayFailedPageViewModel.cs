@@ -20,7 +20,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         private void GetMyOrder()
         {
             _navigationService.NavigateAsync("PayPage",
-                 new NavigationParameters() { { "Data", OrderData } });
+                 new NavigationParameters() { { "Data", OrderData.Order.OrderCode } });
         }
 
         /// <summary>

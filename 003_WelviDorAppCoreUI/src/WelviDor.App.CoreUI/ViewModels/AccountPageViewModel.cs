@@ -80,8 +80,9 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public async override void OnNavigatedTo(INavigationParameters parameters)
         {
-            if (AccountProfileInfo == null)
+            if (AccountProfileInfo == null || AccountProfileInfo.AccountId != UserInfo?.AccountId)
             {
+                await SetPositionState();
                 await GetAccountAsync();
             }
         }
@@ -247,6 +248,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                 });
             }
+            PositionState = new Dictionary<string, bool>(PositionState);
         }
 
         public async Task GetAccountAsync()
@@ -312,8 +314,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             //搜索条件
             string pageGetUrl = $"{webApiDomain}WelviDor/Banner/Get";
-            ApiPostAsync<List<BannerView>>(pageGetUrl, new BannerQuery { ChannelKey = "Banner", PositionKey = Position },
-                postResult =>
+            var postResult = await ApiPostAsync<List<BannerView>>(pageGetUrl, new BannerQuery { ChannelKey = "Banner", PositionKey = Position });
                 {
                     IsBusy = false;
 
@@ -333,7 +334,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                         Banner = new BannerView();
                     }
 
-                });
+                }
         }
     }
 

@@ -93,7 +93,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 PositionKey = Position
             };
 
-            ApiPostAsync<List<BannerView>>(url_banner_info, query, (postResult) =>
+            var postResult = await ApiPostAsync<List<BannerView>>(url_banner_info, query);
             {
 
                 if (postResult != null && postResult.Code == "0")
@@ -111,7 +111,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 {
                     Banner = new BannerView();
                 }
-            });
+            }
         }
 
         public ICommand LoginCommand { get; set; }

@@ -78,7 +78,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             if(parameters != null && parameters.ContainsKey("Data") )
             {
                 int tab = parameters["Data"].ToInt();
-                StatusLineCommand.Execute(((OrderTradeStatus)tab).ToString());
+                StatusLineCommand.Execute(new[] { "PrePay", "Send", "Finish", "Cancel" }.FirstOrDefault(n => (int)Enum.Parse(typeof(OrderTradeStatus), n) == tab) ?? "-1");
             }
             else
             {
@@ -238,7 +238,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             ApiPostAsync(url, parm, async (ServiceResult<List<OrderModel>> postResult) =>
                 {
                     IsBusy = false;
-                    if (postResult.Data == null)
+                    if (postResult.Data == null && postResult.Code != "401")
                     {
                         isNoMore = true;
                         OrderModelList = null;
@@ -332,7 +332,9 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         private void HomeOrder(OrderDataModel selectedItem)
         {
-            _navigationService.NavigateAsync("HomePage");
+            _navigationService.GoBackToRootAsync();
+            var tabs = (WelviDorApp.Current.MainPage as NavigationPage).RootPage as TabbedPage;
+            tabs.CurrentPage = tabs.Children[0];
         }
         private async Task ConfirmReceiptOrderAsync(OrderDataModel selectedItem)
         {

@@ -120,11 +120,8 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                     await _userDialogs.AlertAsync("设置成功！", "提示");
 
-                    //返回支付/提现页面，支付密码已验证
-                    await _navigationService.GoBackAsync(new NavigationParameters
-                    {
-                        { "DataPayPassword", new DataPayModel { Code = postResult.Code } }
-                    });
+                    //返回设置/支付/提现页面，由用户再次输入支付密码
+                    await _navigationService.GoBackAsync();
                 });
             }));
 

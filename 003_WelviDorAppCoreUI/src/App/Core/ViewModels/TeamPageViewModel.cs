@@ -268,17 +268,17 @@ namespace WelviDor.App.CoreUI.ViewModels
                         var r = new DonutChart();
                         r.Entries = new List<Entry>
                     {
-                        new Entry(Mfirst)
+                        new Entry(postResult.Data.Mfirst)
                         {
                             Label = "M1",
                             Color = SKColor.Parse("#FF4546")
                         },
-                        new Entry(Msecond)
+                        new Entry(postResult.Data.Msecond)
                         {
                             Label = "M2",
                             Color = SKColor.Parse("#19BA98")
                         },
-                        new Entry(Mthird)
+                        new Entry(postResult.Data.Mthird)
                         {
                             Label = "M3",
                             Color = SKColor.Parse("#F4D968")

@@ -87,6 +87,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     {
                         currentAccount.NickName = UserName;
                         db.Update(currentAccount);
+                        UserInfo.NickName = UserName;
                         _navigationService.GoBackAsync(new NavigationParameters {
                             {"NickName",UserName }
                         });

@@ -126,6 +126,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             {
                 return checkCommand ?? (checkCommand = new Command<CartGoods>((CartGoods item) =>
                 {
+                    item.IsCheck = !item.IsCheck;
                     //计算总价
                     var total = 0M;
                     foreach (var i in CartGoodsList)
@@ -313,7 +314,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             {
                 return selectAllCommand ?? (selectAllCommand = new Command(() =>
                 {
-                    var isSelect = this.IsSelectAll;
+                    var isSelect = this.IsSelectAll = !this.IsSelectAll;
                     var total = 0M;
                     foreach (var i in CartGoodsList)
                     {
@@ -436,7 +437,12 @@ namespace WelviDor.App.CoreUI.ViewModels
         /// <summary>
         /// 是否选中
         /// </summary>
-        public bool IsCheck { get; set; }
+        private bool isCheck;
+        public bool IsCheck
+        {
+            get { return isCheck; }
+            set { SetProperty(ref isCheck, value); }
+        }
         /// <summary>
         /// 产品类型
         /// </summary>

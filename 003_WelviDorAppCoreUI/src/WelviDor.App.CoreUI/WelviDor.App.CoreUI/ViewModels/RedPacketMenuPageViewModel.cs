@@ -75,7 +75,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             var postUrl = $"{StaticData.APIUrl}Banner/Get";
             var query = new BannerQuery { ChannelKey = "Banner", PositionKey = Position };
-            ApiPostAsync<List<BannerView>>(postUrl, query, (postResult) =>
+            var postResult = await ApiPostAsync<List<BannerView>>(postUrl, query);
             {
                 IsBusy = false;
                 if (postResult != null && postResult.Code == "0")
@@ -94,7 +94,6 @@ namespace WelviDor.App.CoreUI.ViewModels
                     this.Banner = new BannerView();
                 }
             }
-            );
         }
         public async Task CheckReceiveAsync()
         {

@@ -149,7 +149,9 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public ICommand HomeCommand => homeCommand ?? (homeCommand = new Command(async () =>
         {
-            await _navigationService.NavigateAsync("HomePage");
+            await _navigationService.GoBackToRootAsync();
+            var tabs = (WelviDorApp.Current.MainPage as NavigationPage).RootPage as TabbedPage;
+            tabs.CurrentPage = tabs.Children[0];
 
         }));
 

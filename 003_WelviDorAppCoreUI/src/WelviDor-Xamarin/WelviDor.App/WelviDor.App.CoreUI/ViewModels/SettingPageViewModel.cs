@@ -173,6 +173,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             //清空缓存的登陆的信息
             DbBaseSqlit<Customer> db = new DbBaseSqlit<Customer>();
             db.Delete(i => i.Status == true);
+            _userInfo = null;
             _navigationService.NavigateAsync("LoginPage", new NavigationParameters { { "IsRegister", true } });
         }
 

@@ -229,7 +229,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     var postResult = await ApiPostAsync<int>(postUrl, queryPost);
                     if (postResult.Code == "401")
                     {
-                        await _navigationService.NavigateAsync(nameof(ViewModels.LoginPageViewModel).Replace("ViewModel", "Page"));
+                        await _navigationService.NavigateAsync(nameof(ViewModels.LoginPageViewModel).Replace("ViewModel", ""));
                     }
                     else if (postResult.Code != "0")
                     {
@@ -255,7 +255,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 return selectCityCommand ?? (selectCityCommand = new Command(() =>
                 {
                     //导航至城市选择页
-                    _navigationService.NavigateAsync(nameof(ThirdCityPageViewModel).Replace("ViewModel", "Page"));
+                    _navigationService.NavigateAsync(nameof(ThirdCityPageViewModel).Replace("ViewModel", ""));
                 }));
             }
         }
@@ -321,7 +321,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                 var postResult = await ApiGetAsync<int>(postUrl);
                                 if (postResult.Code == "401")
                                 {
-                                    await _navigationService.NavigateAsync(nameof(ViewModels.LoginPageViewModel).Replace("ViewModel", "Page"));
+                                    await _navigationService.NavigateAsync(nameof(ViewModels.LoginPageViewModel).Replace("ViewModel", ""));
                                 }
                                 else if (postResult.Code != "0")
                                 {
@@ -330,7 +330,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                 else
                                 {
                                     //返回
-                                    await _navigationService.NavigateAsync(nameof(AddressPageViewModel).Replace("ViewModel", "Page"));
+                                    await _navigationService.GoBackAsync();
                                 }
                             }
                         }
@@ -354,7 +354,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             {
                 if (postResult.Code == "401")
                 {
-                    await _navigationService.NavigateAsync(nameof(ViewModels.LoginPageViewModel).Replace("ViewModel", "Page"));
+                    await _navigationService.NavigateAsync(nameof(ViewModels.LoginPageViewModel).Replace("ViewModel", ""));
                 }
                 else if (postResult.Code != "0")
                 {

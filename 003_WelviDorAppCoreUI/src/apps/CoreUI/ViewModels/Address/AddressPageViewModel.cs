@@ -113,7 +113,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             if (base.UserInfo == null || base.UserInfo.AccountId <= 0)
             {
-                await _navigationService.NavigateAsync(nameof(ViewModels.LoginPageViewModel).Replace("ViewModel", "Page"));
+                await _navigationService.NavigateAsync(nameof(ViewModels.LoginPageViewModel).Replace("ViewModel", ""));
                 return;
             }
 
@@ -136,7 +136,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 {
                     EditCommand = new Command<AddressModel>(async (data) =>
                     {
-                        await _navigationService.NavigateAsync(nameof(AddressEditPageViewModel).Replace("ViewModel", "Page"), new NavigationParameters() { { "Data", data } });
+                        await _navigationService.NavigateAsync(nameof(AddressEditPageViewModel).Replace("ViewModel", ""), new NavigationParameters() { { "Data", data } });
                     });
                     await GetAddressAsync(_page, _sorts);
                 }
@@ -209,7 +209,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             {
                 return addCommand ?? (addCommand = new Command(async () =>
                 {
-                    await _navigationService.NavigateAsync(nameof(AddressEditPageViewModel).Replace("ViewModel", "Page"));
+                    await _navigationService.NavigateAsync(nameof(AddressEditPageViewModel).Replace("ViewModel", ""));
                 }));
             }
         }
@@ -250,7 +250,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 IsBusy = false;
                 if (postResult.Code == "401")
                 {
-                    await _navigationService.NavigateAsync(nameof(ViewModels.LoginPageViewModel).Replace("ViewModel", "Page"));
+                    await _navigationService.NavigateAsync(nameof(ViewModels.LoginPageViewModel).Replace("ViewModel", ""));
                 }
                 else if (postResult.Code != "0")
                 {
