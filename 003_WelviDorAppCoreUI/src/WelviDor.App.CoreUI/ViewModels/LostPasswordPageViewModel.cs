@@ -1,5 +1,6 @@
 using Prism.Navigation;
 using WelviDor.App.CoreBase;
+using WelviDor.Data;
 using WelviDor.Data.Model;
 using System;
 using System.Threading.Tasks;
@@ -13,7 +14,7 @@ namespace WelviDor.App.CoreUI.ViewModels
     /// </summary>
     public class LostPasswordPageViewModel : BaseViewModel
     {
-        private readonly INavigationService _navigationService;
+        protected readonly INavigationService _navigationService;
         public LostPasswordPageViewModel(INavigationService navigationService)
         {
             _navigationService = navigationService;
@@ -55,6 +56,11 @@ namespace WelviDor.App.CoreUI.ViewModels
         string _NewPassword;
         public string NewPassword { get => _NewPassword; set => SetProperty(ref _NewPassword, value); }
 
+        protected virtual bool NeedLogin => false;
+        protected virtual string SubmitUrl => $"{apiUrl}/AccountDefault/LostPassword";
+        protected virtual string SuccessMessage => "修改成功！";
+        protected virtual QueryBase SubmitPost() => new AccountLostPasswordPost { Mobile = Mobile, Password = Password, NewPassword = NewPassword, VerificationCode = VerificationCode };
+
         ICommand submitCommand;
         /// <summary>
         /// 重置密码
@@ -62,6 +68,13 @@ namespace WelviDor.App.CoreUI.ViewModels
         public ICommand SubmitCommand =>
             submitCommand ?? (submitCommand = new Command(async () =>
             {
+                //是否登录
+                if (NeedLogin && (UserInfo == null || UserInfo.AccountId <= 0))
+                {
+                    await _navigationService.NavigateAsync("LoginPage");
+                    return;
+                }
+
                 //校验手机号
                 if (string.IsNullOrEmpty(Mobile) || !Mobile.IsMobilePhone())
                 {
@@ -95,17 +108,21 @@ namespace WelviDor.App.CoreUI.ViewModels
                     return;
                 }
 
-                var url = $"{apiUrl}/AccountDefault/LostPassword";
-
-                ApiPostAsync<int>(url, new AccountLostPasswordPost { Mobile = Mobile, Password = Password, NewPassword = NewPassword, VerificationCode = VerificationCode }, async (postResult) =>
+                ApiPostAsync<int>(SubmitUrl, SubmitPost(), async (postResult) =>
                 {
+                    if (postResult.Code == "401")
+                    {
+                        await _navigationService.NavigateAsync("LoginPage");
+                        return;
+                    }
+
                     if (postResult.Code != "0")
                     {
                         _userDialogs.Alert(string.Join(",", postResult.Message), "提示");
                         return;
                     }
 
-                    await _userDialogs.AlertAsync("修改成功！", "提示");
+                    await _userDialogs.AlertAsync(SuccessMessage, "提示");
 
                     await _navigationService.GoBackAsync();
                 });
