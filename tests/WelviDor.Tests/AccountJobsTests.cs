@@ -25,9 +25,6 @@ namespace WelviDor.Tests
             }
         }
 
-        // the text the screen showed after the n-th "screen" command
-        static string[] Screens(string output) => output.Replace("\r", "").Split("> screen\n").Skip(1).Select(p => p.Split("\n> ")[0]).ToArray();
-
         static void SmsAgainAllowed()
         {
             var wait = registered.AddSeconds(62) - DateTime.UtcNow;
@@ -44,7 +41,7 @@ namespace WelviDor.Tests
         {
             var phone = shop.NewUser("登录用户");
             var output = shop.Device($"tap 我的\nscreen\ntap 登录\ntype UserName {phone}\ntap 登录\ntype Password wrong99\ntap 登录\ntype Password secret1\ntap 登录\nscreen");
-            var s = Screens(output);
+            var s = Shop.Screens(output);
 
             Assert.Contains("LoginPage \"登录\"", s[0]);
             Assert.Contains("[alert] 用户名不能为空", output);
@@ -58,7 +55,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job02_UserAgreement_OpensOnTheFirstTap()
         {
-            var s = Screens(shop.Device("tap 我的\ntap 用户协议\nscreen\nback\nscreen"));
+            var s = Shop.Screens(shop.Device("tap 我的\ntap 用户协议\nscreen\nback\nscreen"));
 
             Assert.Contains("BannerContentPage \"用户协议\"", s[0]);
             Assert.Contains("WebView \"用户协议注册即表示同意本协议。", s[0]);
@@ -74,9 +71,9 @@ namespace WelviDor.Tests
             var first = shop.Device(form + "tap 获取验证码\nscreen\ntype Name 000000\ntap 注册", home);
             var second = shop.Device(form + $"type Name {shop.Sms(phone)}\ntype NewPassword abc124\ntap 注册\ntype NewPassword abc123\ntap 注册\nwait 2\nscreen\n"
                 + $"type UserName {phone}\ntype Password abc123\ntap 登录\nscreen", home);
-            var s = Screens(second);
+            var s = Shop.Screens(second);
 
-            Assert.Matches("Button \"[0-9]+\" cmd=VerificationCodeCommand", Screens(first)[0]);
+            Assert.Matches("Button \"[0-9]+\" cmd=VerificationCodeCommand", Shop.Screens(first)[0]);
             Assert.Contains("[alert] 验证码错误", first);
             Assert.Contains("[alert] 提示: 两次密码输入不一致", second);
             Assert.Contains("[alert] 提示: 注冊成功！", second);
@@ -93,7 +90,7 @@ namespace WelviDor.Tests
             var home = Home();
             var first = shop.Device("tap 我的\ntap 忘记密码\ntap 确定\n" + form + "tap 获取验证码\ntype Name 000000\ntap 确定", home);
             var second = shop.Device("tap 我的\ntap 忘记密码\n" + form + $"type Name {shop.Sms(lostUser)}\ntap 确定\nscreen\ntype UserName {lostUser}\ntype Password found1\ntap 登录\nscreen", home);
-            var s = Screens(second);
+            var s = Shop.Screens(second);
 
             Assert.Contains("[alert] 提示: 手机号格式不正确", first);
             Assert.Contains("[alert] 提示: 验证码错误", first);
@@ -109,7 +106,7 @@ namespace WelviDor.Tests
         {
             var first = shop.NewUser("甲用户");
             var second = shop.NewUser("乙用户");
-            var s = Screens(shop.Device(Shop.Login(first) + Setting + "tap 退出登录\nscreen\nback\nscreen\n"
+            var s = Shop.Screens(shop.Device(Shop.Login(first) + Setting + "tap 退出登录\nscreen\nback\nscreen\n"
                 + $"type UserName {second}\ntype Password secret1\ntap 登录\nscreen\nback\nscreen"));
 
             Assert.Contains("LoginPage \"登录\"", s[0]);
@@ -127,7 +124,7 @@ namespace WelviDor.Tests
             Directory.CreateDirectory(Path.Combine(home, "gallery"));
             File.WriteAllBytes(Path.Combine(home, "gallery", "me.png"), new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 1, 2, 3, 4 });
             var output = shop.Device(Shop.Login(shop.NewUser()) + Setting + "tap 头像\nscreen\nback\npull\nscreen", home);
-            var s = Screens(output);
+            var s = Shop.Screens(output);
 
             Assert.Contains("[loading] 正在上传头像", output);
             Assert.Contains("Image src=StreamImageSource", s[0]);
@@ -137,7 +134,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job07_Nickname_EmptyIsRefused_ANewOneShowsInSettings()
         {
-            var s = Screens(shop.Device(Shop.Login(shop.NewUser("旧昵称")) + Setting
+            var s = Shop.Screens(shop.Device(Shop.Login(shop.NewUser("旧昵称")) + Setting
                 + "tap 昵称\ntype Name \ntap 保存\nscreen\ntype Name 新昵称\ntap 保存\nscreen\nback\n" + Setting + "screen"));
 
             Assert.Contains("UpdateUserNamePage \"修改昵称\"", s[0]);
@@ -153,7 +150,7 @@ namespace WelviDor.Tests
             var output = shop.Device(Shop.Login(phone) + Setting + "tap 修改密码\ntype Name wrong99\ntype Password newpw1\ntype NewPassword newpw2\ntap 确定\nscreen\n"
                 + "type NewPassword newpw1\ntap 确定\ntype Name secret1\ntap 确定\nwait 4\nscreen\n"
                 + $"type UserName {phone}\ntype Password newpw1\ntap 登录\nscreen");
-            var s = Screens(output);
+            var s = Shop.Screens(output);
 
             Assert.Contains("UpdatePasswordPage \"修改密码\"", s[0]); // unequal new passwords: not sent
             Assert.Contains("[alert] 原密码错误", output);
@@ -173,9 +170,9 @@ namespace WelviDor.Tests
             var output = shop.Device("tap 我的\ntap 我的钱包\ntap 我要提现\ntype WithdrawAmount 10\ntap 提现\ntype Password 123456\ntap 确定\nscreen\n"
                 + $"type Phone {payUser}\ntype Name {shop.Sms(payUser)}\ntype Password 123456\ntype NewPassword 123456\ntap 确定\nscreen\n"
                 + "tap 提现\ntype Password 123456\ntap 确定", home);
-            var s = Screens(output);
+            var s = Shop.Screens(output);
 
-            Assert.Contains("UpdatePayPasswordPage \"设置支付密码\"", Screens(first)[0]);
+            Assert.Contains("UpdatePayPasswordPage \"设置支付密码\"", Shop.Screens(first)[0]);
             Assert.Contains("[alert] 提示: 两次密码输入不一致", first);
             Assert.Contains("[alert] 提示: 请先设置支付密码", output);
             Assert.Contains("UpdatePayPasswordPage \"设置支付密码\"", s[0]);
@@ -188,7 +185,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job10_AboutUsFeedbackAndFaq_ShowTheirPages()
         {
-            var s = Screens(shop.Device(Shop.Login(shop.NewUser()) + Setting + "tap 关于我们\nscreen\nback\ntap 意见反馈\nscreen\nback\ntap 常见问题\nscreen"));
+            var s = Shop.Screens(shop.Device(Shop.Login(shop.NewUser()) + Setting + "tap 关于我们\nscreen\nback\ntap 意见反馈\nscreen\nback\ntap 常见问题\nscreen"));
 
             Assert.Contains("WebView \"示例购物：精选好物，产地直发。\"", s[0]);
             Assert.Contains("BannerContentPage \"意见反馈\"", s[1]);
@@ -200,7 +197,7 @@ namespace WelviDor.Tests
         public void Job11_MyProfile_ShowsTheAccount_AndPullRefreshesIt()
         {
             var phone = shop.NewUser("资料用户");
-            var s = Screens(shop.Device(Shop.Login(phone) + "screen\n" + Setting + "tap 昵称\ntype Name 刷新后\ntap 保存\nback\nscreen\npull\nscreen"));
+            var s = Shop.Screens(shop.Device(Shop.Login(phone) + "screen\n" + Setting + "tap 昵称\ntype Name 刷新后\ntap 保存\nback\nscreen\npull\nscreen"));
 
             Assert.Contains("Label \"资料用户\"", s[0]);
             Assert.Contains($"Label \"ID:{phone}\"", s[0]);
@@ -213,7 +210,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job12_MemberBenefitsAndCustomerService_EachOpenTheirOwnPage()
         {
-            var s = Screens(shop.Device(Shop.Login(shop.NewUser()) + "tap 专属客服\nscreen\nback\ntap BannerMembershipInterestsCommand\nscreen"));
+            var s = Shop.Screens(shop.Device(Shop.Login(shop.NewUser()) + "tap 专属客服\nscreen\nback\ntap BannerMembershipInterestsCommand\nscreen"));
 
             Assert.Contains("BannerContentPage \"客服中心\"", s[0]);
             Assert.Contains("WebView \"客服时间：", s[0]);
@@ -228,8 +225,8 @@ namespace WelviDor.Tests
             var output = shop.Device(Shop.Login(phone) + "tap 升级\nscreen");
             var id = (string)shop.Post("Account/Login", new { Name = phone, Password = "secret1" })["Data"]["AccountId"];
 
-            Assert.Contains("UpgradePage \"升级\"", Screens(output)[0]);
-            Assert.Contains($"WebView \"{shop.ApiUrl.Replace("/WelviDor", "")}/Invite/{id}\"", Screens(output)[0]);
+            Assert.Contains("UpgradePage \"升级\"", Shop.Screens(output)[0]);
+            Assert.Contains($"WebView \"{shop.ApiUrl.Replace("/WelviDor", "")}/Invite/{id}\"", Shop.Screens(output)[0]);
         }
 
         [Fact]
@@ -237,8 +234,8 @@ namespace WelviDor.Tests
         {
             var phone = shop.NewUser();
             var login = $"type UserName {phone}\ntype Password secret1\ntap 登录\nscreen\n";
-            var orders = Screens(shop.Device("tap 我的订单\nscreen\n" + login));
-            var product = Screens(shop.Device("tap wlayoutBrandDirectSupply 1\ntap 加入购物车\nscreen\n" + login + "tap 加入购物车\nscreen"));
+            var orders = Shop.Screens(shop.Device("tap 我的订单\nscreen\n" + login));
+            var product = Shop.Screens(shop.Device("tap wlayoutBrandDirectSupply 1\ntap 加入购物车\nscreen\n" + login + "tap 加入购物车\nscreen"));
 
             Assert.Contains("LoginPage \"登录\"", orders[0]);
             Assert.Contains("OrderListPage \"我的订单\"", orders[1]);

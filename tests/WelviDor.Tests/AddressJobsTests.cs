@@ -16,13 +16,6 @@ namespace WelviDor.Tests
             this.shop = shop;
         }
 
-        // a call as the logged-in user makes it (logging in here replaces the device's token, so call before/after a run)
-        JObject As(string phone, string path, object body)
-        {
-            var user = shop.Post("Account/Login", new { Name = phone, Password = "secret1" })["Data"];
-            return shop.Post(path, body, "SysStore" + user["AccountId"], (string)user["Token"] + user["TimeStamp"]);
-        }
-
         int Region(string area) => (int)shop.Post("ThirdCity/Get?query=all", null)["Data"].First(c => (string)c["Area"] == area)["ThirdCityId"];
 
         static string Address(string phone) => Shop.Login(phone) + "tap 我的地址\n";
@@ -30,16 +23,16 @@ namespace WelviDor.Tests
         // the text the screen showed after the n-th (from the end: n < 0) "screen" command
         static string Screen(string output, int n)
         {
-            var parts = output.Split("> screen\n").Skip(1).Select(p => p.Split("\n> ")[0]).ToList();
-            return parts[n < 0 ? parts.Count + n : n];
+            var parts = Shop.Screens(output);
+            return parts[n < 0 ? parts.Length + n : n];
         }
 
         [Fact]
         public void Job38_ListShowsTheUsersAddresses_DefaultFirst_PhonesMasked()
         {
             var phone = shop.NewUser();
-            As(phone, "Address/Save", new { UserName = "王五", Phone = "13811112222", ThirdCityId = Region("天河区"), DetailedAddress = "体育西路3号", IsDefault = false });
-            As(phone, "Address/Save", new { UserName = "赵六", Phone = "13933334444", ThirdCityId = Region("上城区"), DetailedAddress = "河坊街8号", IsDefault = true });
+            shop.As(phone, "Address/Save", new { UserName = "王五", Phone = "13811112222", ThirdCityId = Region("天河区"), DetailedAddress = "体育西路3号", IsDefault = false });
+            shop.As(phone, "Address/Save", new { UserName = "赵六", Phone = "13933334444", ThirdCityId = Region("上城区"), DetailedAddress = "河坊街8号", IsDefault = true });
 
             var list = Screen(shop.Device(Address(phone) + "screen"), 0);
 
@@ -57,8 +50,8 @@ namespace WelviDor.Tests
         public void Job39_EditSetDefaultAndDelete_ListShownOnce()
         {
             var phone = shop.NewUser();
-            As(phone, "Address/Save", new { UserName = "王五", Phone = "13811112222", ThirdCityId = Region("天河区"), DetailedAddress = "体育西路3号", IsDefault = true });
-            As(phone, "Address/Save", new { UserName = "赵六", Phone = "13933334444", ThirdCityId = Region("上城区"), DetailedAddress = "河坊街8号", IsDefault = false });
+            shop.As(phone, "Address/Save", new { UserName = "王五", Phone = "13811112222", ThirdCityId = Region("天河区"), DetailedAddress = "体育西路3号", IsDefault = true });
+            shop.As(phone, "Address/Save", new { UserName = "赵六", Phone = "13933334444", ThirdCityId = Region("上城区"), DetailedAddress = "河坊街8号", IsDefault = false });
 
             var output = shop.Device(Address(phone) +
                 "tap listView 2\nscreen\ntype 姓名 赵六六\ntap IsDefaultCommand\ntap 保存\nscreen\n" +
@@ -74,7 +67,7 @@ namespace WelviDor.Tests
             Assert.Contains("\"赵六六\"", deleted);
             Assert.DoesNotContain("\"王五\"", deleted);
             Assert.Contains("AccountPage", Screen(output, 3));
-            var left = (JArray)As(phone, "Address/GetUserAddress", new { })["Data"];
+            var left = (JArray)shop.As(phone, "Address/GetUserAddress", new { })["Data"];
             Assert.Equal("赵六六", (string)left.Single()["UserName"]);
             Assert.True((bool)left.Single()["IsDefault"]);
         }
@@ -95,7 +88,7 @@ namespace WelviDor.Tests
             Assert.Contains("\"西湖区\"", Screen(output, 2));
             Assert.Contains("\"浙江省 杭州市 西湖区 文三路2号\"", Screen(output, 3));
             Assert.Contains("\"默认\"", Screen(output, 3));
-            Assert.Equal(Region("西湖区"), (int)As(phone, "Address/GetUserAddress", new { })["Data"][0]["ThirdCityId"]);
+            Assert.Equal(Region("西湖区"), (int)shop.As(phone, "Address/GetUserAddress", new { })["Data"][0]["ThirdCityId"]);
         }
 
         [Fact]
@@ -110,7 +103,7 @@ namespace WelviDor.Tests
             var alerts = output.Split('\n').Where(l => l.StartsWith("[alert]")).ToList();
             Assert.Equal(new[] { "[alert] 提示: 联系人不能为空", "[alert] 提示: 手机号为空或格式不正确", "[alert] 提示: 请选择城市", "[alert] 提示: 请填写详细地址" }, alerts);
             Assert.Contains("AddressEditPage", Screen(output, 0));
-            Assert.Empty((JArray)As(phone, "Address/GetUserAddress", new { })["Data"]);
+            Assert.Empty((JArray)shop.As(phone, "Address/GetUserAddress", new { })["Data"]);
         }
 
         [Fact]
@@ -131,7 +124,7 @@ namespace WelviDor.Tests
             Assert.Contains("\"13812345679\"", Screen(output, 2));
             Assert.Contains("[confirm] 正在删除记录: zs@example.com", output);
             Assert.DoesNotContain("zs@example.com", Screen(output, 3));
-            var left = (JArray)As(phone, "Alipay/GetAlipay", new { })["Data"];
+            var left = (JArray)shop.As(phone, "Alipay/GetAlipay", new { })["Data"];
             Assert.Equal("13812345679", (string)left.Single()["AlipayCode"]);
         }
 
@@ -153,7 +146,7 @@ namespace WelviDor.Tests
             Assert.Contains("\"中国工商银行(4567)\"", Screen(output, 2));
             Assert.Contains("[confirm] 正在删除记录: 6217000000009876", output);
             Assert.DoesNotContain("建设银行", Screen(output, 3));
-            var left = (JArray)As(phone, "AccountBank/GetAccountBank", new { })["Data"];
+            var left = (JArray)shop.As(phone, "AccountBank/GetAccountBank", new { })["Data"];
             Assert.Equal("中国工商银行", (string)left.Single()["BankName"]);
         }
 
@@ -169,8 +162,8 @@ namespace WelviDor.Tests
             var alerts = output.Split('\n').Where(l => l.StartsWith("[alert]")).ToList();
             Assert.Equal(new[] { "[alert] 用户名不能为空", "[alert] 卡号不能为空", "[alert] 用户名不能为空", "[alert] 卡号不能为空", "[alert] 银行不能为空", "[alert] 银行卡号格式不正确" }, alerts);
             Assert.Contains("\"添加银行卡\"", Screen(output, 0));
-            Assert.Empty((JArray)As(phone, "AccountBank/GetAccountBank", new { })["Data"]);
-            Assert.Empty((JArray)As(phone, "Alipay/GetAlipay", new { })["Data"]);
+            Assert.Empty((JArray)shop.As(phone, "AccountBank/GetAccountBank", new { })["Data"]);
+            Assert.Empty((JArray)shop.As(phone, "Alipay/GetAlipay", new { })["Data"]);
         }
     }
 }

@@ -15,9 +15,6 @@ namespace WelviDor.Tests
             this.shop = shop;
         }
 
-        // the text the screen showed after the n-th "screen" command
-        static string[] Screens(string output) => output.Split("> screen\n").Skip(1).Select(p => p.Split("\n> ")[0]).ToArray();
-
         // the texts appear on the screen in this order
         static void InOrder(string screen, params string[] texts)
         {
@@ -32,7 +29,7 @@ namespace WelviDor.Tests
         public void Job14_HomeTilesAndListsLeadWhereTheirCommandsSay()
         {
             // 我的订单 needs a logged-in user
-            var s = Screens(shop.Device(Shop.Login(shop.NewUser()) + "tap 首页\n" + string.Join("\n", new[] { "新品认购", "每日补给", "热卖推荐", "我的订单", "示例购物上线新品认购", "| 更多",
+            var s = Shop.Screens(shop.Device(Shop.Login(shop.NewUser()) + "tap 首页\n" + string.Join("\n", new[] { "新品认购", "每日补给", "热卖推荐", "我的订单", "示例购物上线新品认购", "| 更多",
                 "BrandDirectSupplyAllCommand", "GoodRecommendAllCommand", "CategoryPageCommand", "茶叶", "wlayoutBrandDirectSupply 2", "wlayout 1" }
                 .Select(t => $"tap {t}\nscreen\nback"))));
 
@@ -56,7 +53,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job15_PreferredTab_ListsRecommendsAndLoadsMoreToTheEnd()
         {
-            var s = Screens(shop.Device("tap 优选\nscreen\nscroll WelviDorScrollView\nscreen\npull\nscreen\ntap wlayout 2\nscreen"));
+            var s = Shop.Screens(shop.Device("tap 优选\nscreen\nscroll WelviDorScrollView\nscreen\npull\nscreen\ntap wlayout 2\nscreen"));
 
             Assert.Contains("RecommendedGoodPage #RecommendedGoodPage \"优选\"", s[0]);
             Assert.Equal(3, Items(s[0], "#wlayout"));
@@ -70,7 +67,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job16_Categories_SubTypeSearchesItsProducts()
         {
-            var s = Screens(shop.Device("tap 分类\ntap 美妆个护\nscreen\ntap wlayoutBrandDirectSupply 2\nscreen"));
+            var s = Shop.Screens(shop.Device("tap 分类\ntap 美妆个护\nscreen\ntap wlayoutBrandDirectSupply 2\nscreen"));
 
             InOrder(s[0], "面膜", "洗护");
             Assert.DoesNotContain("\"水果\"", s[0]);
@@ -83,7 +80,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job17_Search_KeywordSortsTagsLoadMoreAndCart()
         {
-            var s = Screens(shop.Device("tap nav_right_Img\nscreen\nscroll WelviDorScrollView\nscreen\ntap 价格\nscreen\ntap 价格\nscreen\ntap 销量\nscreen\n"
+            var s = Shop.Screens(shop.Device("tap nav_right_Img\nscreen\nscroll WelviDorScrollView\nscreen\ntap 价格\nscreen\ntap 价格\nscreen\ntap 销量\nscreen\n"
                 + "tap 筛选\nscreen\ntap 食品生鲜\nscreen\ntype EmptyEntry 苹果\ntap SearchKeyCommand\nscreen\ntap CarCommand\nscreen"));
 
             Assert.Equal(6, Items(s[0], "#wlayout"));
@@ -104,7 +101,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job18_HotSaleBrandAndNewThisWeekLists()
         {
-            var s = Screens(shop.Device("tap 热卖推荐\nscreen\ntap 价格\nscreen\ntap 筛选\ntap 补水\nscreen\nback\n"
+            var s = Shop.Screens(shop.Device("tap 热卖推荐\nscreen\ntap 价格\nscreen\ntap 筛选\ntap 补水\nscreen\nback\n"
                 + "tap BrandDirectSupplyAllCommand\nscreen\nback\ntap GoodRecommendAllCommand\nscreen"));
 
             Assert.Equal(4, Items(s[0], "#wlayout"));
@@ -121,7 +118,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job19_NewsListAndDetail_ReadCountRises()
         {
-            var s = Screens(shop.Device("tap | 更多\nscreen\ntap wlayout 2\nscreen\nback\npull\nscreen"));
+            var s = Shop.Screens(shop.Device("tap | 更多\nscreen\ntap wlayout 2\nscreen\nback\npull\nscreen"));
 
             InOrder(s[0], "示例购物上线新品认购", "提现时间调整通知", "每日补给红包规则");
             Assert.Contains("NewsDetailPage", s[1]);
@@ -134,7 +131,7 @@ namespace WelviDor.Tests
         public void Job20_ProductDetail_ImagesParametersAndComments()
         {
             var phone = shop.NewUser();
-            var s = Screens(shop.Device(Shop.Login(phone) + "tap 首页\ntap wlayoutBrandDirectSupply 1\nscreen\ntap 加入购物车\nscreen\nback\nback\n"
+            var s = Shop.Screens(shop.Device(Shop.Login(phone) + "tap 首页\ntap wlayoutBrandDirectSupply 1\nscreen\ntap 加入购物车\nscreen\nback\nback\n"
                 + "tap 新品认购\ntap wlayoutHistory 1\nwait 1.5\nscreen"));
 
             Assert.Contains("ProductDetailPage \"产品明细\"", s[0]);
@@ -150,7 +147,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job56_BannersOpenByTargetType()
         {
-            var s = Screens(shop.Device("tap BannerCommand 1\nscreen\nback\ntap BannerCommand 2\nscreen\nback\ntap BannerCommand 3\nscreen\nback\n"
+            var s = Shop.Screens(shop.Device("tap BannerCommand 1\nscreen\nback\ntap BannerCommand 2\nscreen\nback\ntap BannerCommand 3\nscreen\nback\n"
                 + "tap 新品认购\ntap HeadImgCommand\nback\nscreen\nback\ntap 优选\ntap HeadImgCommand\nscreen"));
 
             Assert.Contains("ProductDetailPage", s[0]);
@@ -165,7 +162,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Rules_NoMatchShowsNoMore_BuyingAsksToLogIn()
         {
-            var s = Screens(shop.Device("tap nav_right_Img\ntype EmptyEntry 没有这个\ntap SearchKeyCommand\nscreen\nback\n"
+            var s = Shop.Screens(shop.Device("tap nav_right_Img\ntype EmptyEntry 没有这个\ntap SearchKeyCommand\nscreen\nback\n"
                 + "tap wlayout 1\ntap 加入购物车\nscreen\nback\ntap 立即购买\nscreen"));
 
             Assert.Equal(0, Items(s[0], "#wlayout"));

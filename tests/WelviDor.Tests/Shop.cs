@@ -132,6 +132,16 @@ namespace WelviDor.Tests
                 return output.ToString();
         }
 
+        /// <summary>A call as the logged-in user makes it (logging in replaces the device's token: call it before or after a run).</summary>
+        public JObject As(string phone, string path, object body = null)
+        {
+            var user = Post("Account/Login", new { Name = phone, Password = "secret1" })["Data"];
+            return Post(path, body, "SysStore" + user["AccountId"], (string)user["Token"] + user["TimeStamp"]);
+        }
+
+        /// <summary>What the screen showed at each "screen" command of a device run.</summary>
+        public static string[] Screens(string output) => output.Replace("\r", "").Split("> screen\n").Skip(1).Select(p => p.Split("\n> ")[0]).ToArray();
+
         /// <summary>The commands that log a user in from the 我的 tab.</summary>
         public static string Login(string phone, string password = "secret1") =>
             $"tap 我的\ntype UserName {phone}\ntype Password {password}\ntap 登录\n";

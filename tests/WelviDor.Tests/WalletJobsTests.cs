@@ -33,7 +33,7 @@ namespace WelviDor.Tests
             if (wait > TimeSpan.Zero)
                 Thread.Sleep(wait);
             Assert.Equal("0", (string)Shop.Post("AccountDefault/VerificationCode", new { Mobile = phone })["Code"]);
-            var set = WalletJobsTests.As(Shop, phone, "Account/UpdatePayPassword", new { Mobile = phone, Password = "123456", NewPassword = "123456", VerificationCode = Shop.Sms(phone) });
+            var set = Shop.As(phone, "Account/UpdatePayPassword", new { Mobile = phone, Password = "123456", NewPassword = "123456", VerificationCode = Shop.Sms(phone) });
             Assert.Equal("0", (string)set["Code"]);
         }
 
@@ -61,13 +61,6 @@ namespace WelviDor.Tests
             return new Dictionary<string, string> { ["TZ"] = offset == 0 ? "Etc/GMT" : $"Etc/GMT{(offset > 0 ? "-" : "+")}{Math.Abs(offset)}" };
         }
 
-        // a call as the logged-in user makes it (logging in here replaces the device's token: call before or after a run)
-        public static JObject As(Shop shop, string phone, string path, object body = null)
-        {
-            var user = shop.Post("Account/Login", new { Name = phone, Password = "secret1" })["Data"];
-            return shop.Post(path, body, "SysStore" + user["AccountId"], (string)user["Token"] + user["TimeStamp"]);
-        }
-
         public static int Id(Shop shop, string phone) => (int)shop.Post("Account/Login", new { Name = phone, Password = "secret1" })["Data"]["AccountId"];
 
         static string Masked(string phone) => phone.Substring(0, 3) + "****" + phone.Substring(7);
@@ -75,21 +68,21 @@ namespace WelviDor.Tests
         // the text the screen showed after the n-th (from the end: n < 0) "screen" command
         static string Screen(string output, int n)
         {
-            var parts = output.Split("> screen\n").Skip(1).Select(p => p.Split("\n> ")[0]).ToList();
-            return parts[n < 0 ? parts.Count + n : n];
+            var parts = Shop.Screens(output);
+            return parts[n < 0 ? parts.Length + n : n];
         }
 
-        static decimal Balance(Shop shop, string phone) => (decimal)As(shop, phone, "Account/GetAccountInfo")["Data"]["Commision"];
+        static decimal Balance(Shop shop, string phone) => (decimal)shop.As(phone, "Account/GetAccountInfo")["Data"]["Commision"];
 
         // pays an order with the wallet balance: two bags of apples (90.00), or today's subscription (99.00)
         void Buy(string phone, bool chip)
         {
             var s = wallet.Shop;
-            var address = (int)As(s, phone, "Address/Save", new { UserName = "收货人", Phone = phone, ThirdCityId = 1, DetailedAddress = "天河路1号" })["Data"];
+            var address = (int)s.As(phone, "Address/Save", new { UserName = "收货人", Phone = phone, ThirdCityId = 1, DetailedAddress = "天河路1号" })["Data"];
             var item = chip ? (object)new { ProductId = 8, Qty = 1, ChipDetailId = 1 } : new { ProductId = 2, Qty = 2 };
-            var code = (string)As(s, phone, "Booking/CreateOrder", new { AddressId = address, Type = chip ? 1 : 0, ProductList = new[] { item } })["Data"];
-            Assert.Equal("0", (string)As(s, phone, "Account/CheckPayPassword?payPassword=123456")["Code"]);
-            Assert.Equal("0", (string)As(s, phone, "Pay/CommisionPay?code=" + code)["Code"]);
+            var code = (string)s.As(phone, "Booking/CreateOrder", new { AddressId = address, Type = chip ? 1 : 0, ProductList = new[] { item } })["Data"];
+            Assert.Equal("0", (string)s.As(phone, "Account/CheckPayPassword?payPassword=123456")["Code"]);
+            Assert.Equal("0", (string)s.As(phone, "Pay/CommisionPay?code=" + code)["Code"]);
         }
 
         // an inviter with two friends (M1), a friend of a friend (M2) and one more level down (M3)
@@ -145,7 +138,7 @@ namespace WelviDor.Tests
         public void Job45_BalanceHistory_ListsEveryMovementNewestFirst()
         {
             var phone = shop.NewUser();
-            var packet = (decimal)As(shop, phone, "RedPacket/Save", new { RedPacketType = 1 })["Data"];
+            var packet = (decimal)shop.As(phone, "RedPacket/Save", new { RedPacketType = 1 })["Data"];
 
             var page = Screen(shop.Device(Shop.Login(phone) + "tap 我的钱包\ntap 余额明细\nscreen"), 0);
 
@@ -159,9 +152,9 @@ namespace WelviDor.Tests
         public void Job46_47_Withdraw_ToTheChosenAlipayAccountAndBankCard_RecordsListBoth()
         {
             var s = wallet.Shop;
-            As(s, wallet.Saver, "Alipay/Save", new { AlipayCode = "saver@mail.example.com", UserName = "王大" });
-            As(s, wallet.Saver, "Alipay/Save", new { AlipayCode = wallet.Saver, UserName = "王大" });
-            As(s, wallet.Saver, "AccountBank/Save", new { BankCode = "6222020200112233445", BankName = "工商银行", UserName = "王大" });
+            s.As(wallet.Saver, "Alipay/Save", new { AlipayCode = "saver@mail.example.com", UserName = "王大" });
+            s.As(wallet.Saver, "Alipay/Save", new { AlipayCode = wallet.Saver, UserName = "王大" });
+            s.As(wallet.Saver, "AccountBank/Save", new { BankCode = "6222020200112233445", BankName = "工商银行", UserName = "王大" });
             wallet.PayPassword(wallet.Saver);
             var pay = "tap 提现\ntype Password 123456\ntap 确定\n";
 
@@ -186,7 +179,7 @@ namespace WelviDor.Tests
         public void Job46_WithdrawRules_MultipleOfTen_WithinBalance_PayPassword_Account_Hours()
         {
             var s = wallet.Shop;
-            As(s, wallet.Refused, "AccountBank/Save", new { BankCode = "6222020200112233445", BankName = "工商银行", UserName = "李四" });
+            s.As(wallet.Refused, "AccountBank/Save", new { BankCode = "6222020200112233445", BankName = "工商银行", UserName = "李四" });
             wallet.PayPassword(wallet.Refused);
             string Pay(string password) => $"tap 提现\ntype Password {password}\ntap 确定\n";
 
@@ -202,7 +195,7 @@ namespace WelviDor.Tests
                 "请选择需要提现的账号", "温馨提示：提现时间为17点到20点，请在此时间申请提现。",
             }, alerts);
             Assert.Equal(200m, Balance(s, wallet.Refused));
-            Assert.Empty((JArray)As(s, wallet.Refused, "Withdrawal/GetByUser", new { })["Data"]);
+            Assert.Empty((JArray)s.As(wallet.Refused, "Withdrawal/GetByUser", new { })["Data"]);
         }
 
         [Fact]
@@ -311,8 +304,8 @@ namespace WelviDor.Tests
         {
             var phone = shop.NewUser("邀请人");
             var friend = Id(shop, shop.NewUser("好友", Id(shop, phone)));
-            var recommend = (decimal)As(shop, phone, "RedPacket/Save", new { AccountId = friend, RedPacketType = 2 })["Data"];
-            var sign = (decimal)As(shop, phone, "RedPacket/Save", new { RedPacketType = 1 })["Data"];
+            var recommend = (decimal)shop.As(phone, "RedPacket/Save", new { AccountId = friend, RedPacketType = 2 })["Data"];
+            var sign = (decimal)shop.As(phone, "RedPacket/Save", new { RedPacketType = 1 })["Data"];
 
             var output = shop.Device(Shop.Login(phone) + "tap 首页\ntap 每日补给\ntap 规则说明\nscreen\nback\ntap RecommendRedPacketCommand\ntap 查看明细\nscreen\n"
                 + "back\nback\ntap SignInRedPackCommand\ntap 查看奖励明细\nscreen");
@@ -358,7 +351,7 @@ namespace WelviDor.Tests
             var after = Screen(output, 1);
             Assert.Matches("\\[1\\] StackLayout tap=NotifyCommand tap\n *BoxView color=#FFE8E8E8", after);
             Assert.Matches("\\[2\\] StackLayout tap=NotifyCommand tap\n *BoxView color=#FFFF4546", after);
-            var notes = (JArray)As(shop, phone, "Notify/GetByUser", new { })["Data"];
+            var notes = (JArray)shop.As(phone, "Notify/GetByUser", new { })["Data"];
             Assert.Equal(new[] { true, false }, notes.Select(n => (bool)n["IsRead"]));
         }
     }
