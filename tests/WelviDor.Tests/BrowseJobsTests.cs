@@ -1,10 +1,11 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace WelviDor.Tests
 {
-    // Issue 10: browsing, search and product detail (jobs 14-20, 56), run from the device.
+    // Issue 10: browsing, search and product detail (jobs 14-21, 56), run from the device.
     [Collection("Shop")]
     public class BrowseJobsTests
     {
@@ -85,7 +86,7 @@ namespace WelviDor.Tests
 
             Assert.Equal(6, Items(s[0], "#wlayout"));
             Assert.Equal(8, Items(s[1], "#wlayout"));
-            InOrder(s[1], "西湖龙井 明前茶 250g", "武夷山大红袍 认购装", "不粘炒锅 32cm");
+            InOrder(s[1], "西湖龙井 明前茶 250g", "不粘炒锅 32cm", "武夷山大红袍 认购装"); // page 2 as the server sent it: sales 60, 40
             InOrder(s[2], "赣南脐橙 5斤装", "烟台红富士苹果 12个", "氨基酸洗发水 500ml", "可叠加收纳箱 3只装", "玻尿酸补水面膜 10片", "武夷山大红袍 认购装");
             InOrder(s[3], "西湖龙井 明前茶 250g", "不粘炒锅 32cm", "武夷山大红袍 认购装", "玻尿酸补水面膜 10片");
             InOrder(s[4], "玻尿酸补水面膜 10片", "赣南脐橙 5斤装", "烟台红富士苹果 12个", "氨基酸洗发水 500ml");
@@ -145,10 +146,24 @@ namespace WelviDor.Tests
         }
 
         [Fact]
+        public void Job21_Favourite_TapTogglesIt_ReopeningShowsIt()
+        {
+            var phone = shop.NewUser();
+            var s = Shop.Screens(shop.Device(Shop.Login(phone) + "tap 首页\ntap BannerCommand 1\nscreen\ntap ProductCollectCommand\nscreen\nback\n"
+                + "tap BannerCommand 1\nscreen\ntap ProductCollectCommand\nscreen"));
+
+            Assert.Contains("Image src=mall_icon_collect_def.png tap=ProductCollectCommand", s[0]);
+            Assert.Contains("Image src=mall_icon_collect_ok.png tap=ProductCollectCommand", s[1]);
+            Assert.Contains("Image src=mall_icon_collect_ok.png tap=ProductCollectCommand", s[2]);
+            Assert.Contains("Image src=mall_icon_collect_def.png tap=ProductCollectCommand", s[3]);
+            Assert.Equal(JTokenType.Null, shop.As(phone, "ProductCollect/CheckProductCollect", new { ProductId = 4 })["Data"].Type);
+        }
+
+        [Fact]
         public void Job56_BannersOpenByTargetType()
         {
             var s = Shop.Screens(shop.Device("tap BannerCommand 1\nscreen\nback\ntap BannerCommand 2\nscreen\nback\ntap BannerCommand 3\nscreen\nback\n"
-                + "tap 新品认购\ntap HeadImgCommand\nback\nscreen\nback\ntap 优选\ntap HeadImgCommand\nscreen"));
+                + "tap 新品认购\ntap HeadImgCommand\nback\nscreen\nback\ntap 优选\ntap HeadImgCommand\nscreen\nback\ntap 首页\ntap BannerCommand 4\nscreen"));
 
             Assert.Contains("ProductDetailPage", s[0]);
             Assert.Contains("\"玻尿酸补水面膜 10片\"", s[0]);
@@ -157,18 +172,21 @@ namespace WelviDor.Tests
             Assert.Contains("BannerContentPage \"会员日活动\"", s[2]);
             Assert.Contains("ProductChipPage \"新品认购\"", s[3]); // the head opened a second subscription list: back shows the first
             Assert.Contains("\"西湖龙井 明前茶 250g\"", s[4]);
+            Assert.Contains("NewsDetailPage \"资讯快报-详情\"", s[5]);
+            Assert.Contains("WebView \"示例购物新店开业，全场包邮。\"", s[5]);
         }
 
         [Fact]
-        public void Rules_NoMatchShowsNoMore_BuyingAsksToLogIn()
+        public void Rules_NoMatchShowsNoMore_BuyingOrFavouritingAsksToLogIn()
         {
             var s = Shop.Screens(shop.Device("tap nav_right_Img\ntype EmptyEntry 没有这个\ntap SearchKeyCommand\nscreen\nback\n"
-                + "tap wlayout 1\ntap 加入购物车\nscreen\nback\ntap 立即购买\nscreen"));
+                + "tap wlayout 1\ntap 加入购物车\nscreen\nback\ntap 立即购买\nscreen\nback\ntap ProductCollectCommand\nscreen"));
 
             Assert.Equal(0, Items(s[0], "#wlayout"));
             Assert.Contains("\"没有更多数据了\"", s[0]);
             Assert.Contains("LoginPage \"登录\"", s[1]);
             Assert.Contains("LoginPage \"登录\"", s[2]);
+            Assert.Contains("LoginPage \"登录\"", s[3]);
         }
     }
 }

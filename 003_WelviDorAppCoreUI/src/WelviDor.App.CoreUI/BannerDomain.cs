@@ -15,6 +15,9 @@ namespace WelviDor.App.CoreUI
 
             switch (banner.TargetType)
             {
+                case BannerTargetType.None:
+                    await navigationService.NavigateAsync("NewsDetailPage", new NavigationParameters { { "Data", banner } });
+                    break;
                 case BannerTargetType.ProductDetail:
                     await navigationService.NavigateAsync("ProductDetailPage", new NavigationParameters { { "Data", int.Parse(banner.Target) } });
                     break;

@@ -199,11 +199,10 @@ namespace WelviDor.App.CoreUI.ViewModels
                     if (Products != null)
                     {
                         if (isMore == true)
-                            Products.ForEach(async i =>
-                            {
-                                await Task.Delay(100);
-                                ProductList.Add(i);
-                            });
+                        {
+                            await Task.Delay(100);
+                            Products.ForEach(i => ProductList.Add(i));
+                        }
                         else
                             ProductList = new ObservableCollection<RecommendView>(Products);
                     }

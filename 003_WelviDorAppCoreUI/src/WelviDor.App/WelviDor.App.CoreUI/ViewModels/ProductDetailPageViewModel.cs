@@ -537,6 +537,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     if (postResult.Code == "0" && postResult.Data != null)
                     {
                         CollectSource = "mall_icon_collect_ok.png";
+                        Status = true;
                     }
                 }
             });

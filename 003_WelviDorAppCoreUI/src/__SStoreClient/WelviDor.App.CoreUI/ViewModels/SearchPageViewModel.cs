@@ -313,11 +313,10 @@ namespace WelviDor.App.CoreUI.ViewModels
                if (dataList != null && dataList.Count > 0)
                {
                    if (isMore)
-                       dataList.ForEach(async (item) =>
-                       {
-                           await Task.Delay(300);
-                           this.ProductList.Add(item);
-                       });
+                   {
+                       await Task.Delay(300);
+                       dataList.ForEach(item => this.ProductList.Add(item));
+                   }
                    else
                        this.ProductList = new ObservableCollection<ProductSimpleView>(dataList);
                }
