@@ -88,7 +88,9 @@ namespace WelviDor.Server
             api.Map("Product/GetSimple", false, r =>
             {
                 var q = r.Get<ProductSimpleQuery>();
-                return Ok(Store.Page(Store.Sort(search(q), q.Sorts), q, out var n), n);
+                // No sort given: SearchPage marks 销量 as the active sort, so the default order is by sales, highest first.
+                var src = q.Sorts == null || q.Sorts.Count == 0 ? search(q).OrderByDescending(v => v.SalesCount) : Store.Sort(search(q), q.Sorts);
+                return Ok(Store.Page(src, q, out var n), n);
             });
             api.Map("Product/GetNewThisWeek", false, r =>
             {

@@ -2,7 +2,7 @@
 // Usage: dotnet run --project stubs/Server [port]   (default 5080)
 // App API:      http://localhost:PORT/WelviDor/<Controller>/<Action>
 // Pay service:  http://localhost:PORT/PayService  (WxPay/PayOrder, AjaxAliPay/Pay)
-// Files:        http://localhost:PORT/Files/<key>  (uploads, posters; seed image keys answer a placeholder)
+// Files:        http://localhost:PORT/Files/<key>  (uploads, posters; seed image keys answer a placeholder; others 404)
 // Invite link:  http://localhost:PORT/Invite/<AccountId>  (a web page to register under the inviter)
 using System;
 using System.Collections.Generic;
@@ -33,6 +33,12 @@ namespace WelviDor.Server
             builder.Logging.ClearProviders().AddConsole().SetMinimumLevel(LogLevel.Warning);
             var app = builder.Build();
             var store = new Store(Path.Combine(AppContext.BaseDirectory, "seed.json"), $"http://localhost:{port}");
+            // Seed image keys: the catalogue ships no pictures, so each image key that seed.json names answers one placeholder.
+            var seed = store.Seed;
+            foreach (var key in seed.Categories.Select(c => c.Img).Concat(seed.Products.SelectMany(p => p.Images.Append(p.Img))).Concat(seed.Chips.Select(c => c.Img))
+                .Concat(seed.Banners.Select(b => b.Url)).Concat(seed.Recommends.Select(r => r.RecommendImg)).Concat(seed.Comments.SelectMany(c => c.Sources)))
+                if (!string.IsNullOrEmpty(key))
+                    store.Files[key] = Placeholder;
             var api = new Api(app, store);
             Endpoints.MapAccount(api, store);
             Endpoints.MapShop(api, store);
@@ -43,8 +49,7 @@ namespace WelviDor.Server
                 {
                     if (store.Files.TryGetValue(key, out var bytes)) return Results.Bytes(bytes, ContentType(key, bytes));
                 }
-                // Seed image keys: the catalogue ships no pictures, so every image key answers one placeholder.
-                return Results.Bytes(Placeholder, "image/png");
+                return Results.NotFound();
             });
             app.MapGet("/Invite/{id:int}", (int id) => Results.Content(InvitePage.Replace("{PARENT}", id.ToString()), "text/html; charset=utf-8"));
             app.Start();

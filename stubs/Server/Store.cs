@@ -181,7 +181,6 @@ namespace WelviDor.Server
         public string SendSms(string mobile)
         {
             if (!IsMobile(mobile)) return "手机号格式不正确";
-            if (sms.TryGetValue(mobile, out var old) && (DateTime.Now - old.Sent).TotalSeconds < 60) return "验证码发送太频繁，请60秒后再试";
             var code = Code(6);
             sms[mobile] = (code, DateTime.Now);
             Console.WriteLine($"[sms] {mobile} {code}");

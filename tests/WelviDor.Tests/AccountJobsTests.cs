@@ -10,26 +10,12 @@ namespace WelviDor.Tests
     [Collection("Shop")]
     public class AccountJobsTests
     {
-        // Two accounts for the jobs that ask for a second SMS code: the gateway sends one a minute per phone.
-        static string lostUser, payUser;
-        static DateTime registered;
         static int phones;
         readonly Shop shop;
 
         public AccountJobsTests(Shop shop)
         {
             this.shop = shop;
-            if (lostUser == null)
-            {
-                (lostUser, payUser, registered) = (shop.NewUser(), shop.NewUser(), DateTime.UtcNow);
-            }
-        }
-
-        static void SmsAgainAllowed()
-        {
-            var wait = registered.AddSeconds(62) - DateTime.UtcNow;
-            if (wait > TimeSpan.Zero)
-                Thread.Sleep(wait);
         }
 
         static string Home() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "welvidor-phone-" + Guid.NewGuid().ToString("N"))).FullName;
@@ -85,7 +71,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job04_LostPassword_ResetsItWithTheSmsCode()
         {
-            SmsAgainAllowed();
+            var lostUser = shop.NewUser();
             var form = $"type Phone {lostUser}\ntype Password found1\ntype NewPassword found1\n";
             var home = Home();
             var first = shop.Device("tap 我的\ntap 忘记密码\ntap 确定\n" + form + "tap 获取验证码\ntype Name 000000\ntap 确定", home);
@@ -138,6 +124,7 @@ namespace WelviDor.Tests
                 + "tap 昵称\ntype Name \ntap 保存\nscreen\ntype Name 新昵称\ntap 保存\nscreen\nback\n" + Setting + "screen"));
 
             Assert.Contains("UpdateUserNamePage \"修改昵称\"", s[0]);
+            Assert.Contains("Label \"昵称不能为空\"", s[0]);
             Assert.Contains("SettingPage \"设置\"", s[1]);
             Assert.Contains("Label \"新昵称\"", s[1]);
             Assert.Contains("Label \"新昵称\"", s[2]);
@@ -153,6 +140,7 @@ namespace WelviDor.Tests
             var s = Shop.Screens(output);
 
             Assert.Contains("UpdatePasswordPage \"修改密码\"", s[0]); // unequal new passwords: not sent
+            Assert.Contains("Label \"确认密码与新密码不一致\"", s[0]);
             Assert.Contains("[alert] 原密码错误", output);
             Assert.Contains("[alert] 提示: 修改成功！", output);
             Assert.Contains("LoginPage \"登录\"", s[1]);
@@ -163,7 +151,7 @@ namespace WelviDor.Tests
         [Fact]
         public void Job09_PayPassword_SetFromSettingsOrWhenWithdrawalAsksForIt_ThenAccepted()
         {
-            SmsAgainAllowed();
+            var payUser = shop.NewUser();
             var home = Home();
             var first = shop.Device(Shop.Login(payUser) + Setting + $"tap 支付密码\nscreen\ntype Phone {payUser}\ntap 获取验证码\n"
                 + "type Name 000000\ntype Password 123456\ntype NewPassword 123457\ntap 确定", home);

@@ -42,7 +42,7 @@ namespace WelviDor.Tests
             Assert.Equal("0", (string)shop.As(phone, $"Pay/{how}?code={code}")["Code"]);
         }
 
-        // users with pay password 123456 and a default address; the SMS gateway lets a phone have a new code after 60 s
+        // users with pay password 123456 and a default address
         string Payer()
         {
             lock (gate)
@@ -51,7 +51,6 @@ namespace WelviDor.Tests
                 {
                     var phones = Enumerable.Range(0, 6).Select(_ => shop.NewUser()).ToList();
                     phones.ForEach(p => AddAddress(p));
-                    Thread.Sleep(61000);
                     foreach (var p in phones)
                     {
                         Assert.Equal("0", (string)shop.Post("AccountDefault/VerificationCode", new { Mobile = p })["Code"]);

@@ -2,20 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace WelviDor.Tests
 {
     // A shop server of its own whose clock (TZ) reads 18:xx, inside the withdrawal window 17:00-20:00, with the users whose
-    // pay passwords the tests set: the SMS gateway sends a phone one code a minute, and registering used the first one.
+    // pay passwords the tests set.
     public sealed class WalletShop : IDisposable
     {
         public readonly Shop Shop = new Shop(WalletJobsTests.At(18));
         public readonly string Saver, Refused, Inviter, Buyer, ChipBuyer;
-        readonly DateTime registered;
-
         public WalletShop()
         {
             Saver = Shop.NewUser("提现用户");
@@ -23,15 +20,11 @@ namespace WelviDor.Tests
             Inviter = Shop.NewUser("邀请人");
             Buyer = Shop.NewUser("买家", WalletJobsTests.Id(Shop, Inviter));
             ChipBuyer = Shop.NewUser("认购买家", WalletJobsTests.Id(Shop, Inviter));
-            registered = DateTime.UtcNow;
         }
 
-        /// <summary>Sets the pay password 123456 with a new SMS code, once the gateway sends this phone one again.</summary>
+        /// <summary>Sets the pay password 123456 with a new SMS code.</summary>
         public void PayPassword(string phone)
         {
-            var wait = registered.AddSeconds(61) - DateTime.UtcNow;
-            if (wait > TimeSpan.Zero)
-                Thread.Sleep(wait);
             Assert.Equal("0", (string)Shop.Post("AccountDefault/VerificationCode", new { Mobile = phone })["Code"]);
             var set = Shop.As(phone, "Account/UpdatePayPassword", new { Mobile = phone, Password = "123456", NewPassword = "123456", VerificationCode = Shop.Sms(phone) });
             Assert.Equal("0", (string)set["Code"]);
@@ -173,6 +166,22 @@ namespace WelviDor.Tests
             Assert.Matches("Label \"工商银行\"\n *Label \"6222\\*+3445\"\n *Label \"-50", records);
             Assert.Matches("Label \"支付宝\"\n *Label \"saver@mail.example.com\"\n *Label \"-30", records);
             Assert.Equal(120m, Balance(s, wallet.Saver));
+        }
+
+        [Fact]
+        public void Job46_ManageLink_OpensTheAccounts_TheTappedOneIsChosen()
+        {
+            var phone = shop.NewUser();
+            shop.As(phone, "Alipay/Save", new { AlipayCode = "link@mail.example.com", UserName = "王二" });
+            shop.As(phone, "AccountBank/Save", new { BankCode = "6222020200112236789", BankName = "建设银行", UserName = "王二" });
+
+            var output = shop.Device(Shop.Login(phone) + "tap 我的钱包\ntap 我要提现\ntap 支付宝\ntap 管理支付宝\nscreen\ntap wlayout 1\nscreen\n"
+                + "tap 取消\ntap 银行卡\ntap 管理银行卡\nscreen\ntap wlayout 1\nscreen");
+
+            Assert.Contains("AlipayPage \"我的支付宝\"", Screen(output, 0));
+            Assert.Contains("Label \"link@mail.example.com\"\n    Image", Screen(output, 1));
+            Assert.Contains("AccountBankPage \"我的银行卡\"", Screen(output, 2));
+            Assert.Contains("Label \"建设银行(6222****6789)\"\n    Image", Screen(output, 3));
         }
 
         [Fact]
