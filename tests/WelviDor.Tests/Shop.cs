@@ -29,6 +29,7 @@ namespace WelviDor.Tests
         readonly Process server;
         readonly ConcurrentQueue<string> log = new ConcurrentQueue<string>();
         readonly HttpClient http = new HttpClient();
+        readonly Dictionary<string, int> smsRead = new Dictionary<string, int>();
 
         public string ApiUrl { get; }
 
@@ -83,9 +84,27 @@ namespace WelviDor.Tests
             return Process.Start(info);
         }
 
-        /// <summary>The last SMS code the server's gateway printed for this phone.</summary>
-        public string Sms(string phone) =>
-            log.Reverse().Select(l => Regex.Match(l, $@"^\[sms\] {phone} (\d+)")).First(m => m.Success).Groups[1].Value;
+        /// <summary>
+        /// The code the server's gateway printed for this phone since the last call (each call follows a new request); waits for
+        /// the line, which the server's output may hand on after the call's answer.
+        /// </summary>
+        public string Sms(string phone)
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(10);
+            while (true)
+            {
+                var codes = log.Select(l => Regex.Match(l, $@"^\[sms\] {phone} (\d+)")).Where(m => m.Success).ToList();
+                lock (smsRead)
+                {
+                    if (codes.Count > (smsRead.TryGetValue(phone, out var read) ? read : 0) || DateTime.UtcNow > deadline)
+                    {
+                        smsRead[phone] = codes.Count;
+                        return codes.Last().Groups[1].Value;
+                    }
+                }
+                Thread.Sleep(50);
+            }
+        }
 
         /// <summary>A call to the server as the app makes it; the result envelope.</summary>
         public JObject Post(string path, object body, string scheme = null, string token = null)
