@@ -27,6 +27,7 @@ namespace WelviDor.App.CoreBase
         protected IUserDialogs _userDialogs;
         public static UserInfo _userInfo = null;
         static bool isConfirm = false;
+        static ConcurrentQueue<Action> pendingRetries = new ConcurrentQueue<Action>();
         protected static string apiUrl => WelviDor.App.Core.ConfigDomain.gatewayUrl;
         protected static string webApiDomain => WelviDor.App.Core.ConfigDomain.ServerRoot + "/";
         protected static string __domain => WelviDor.App.Core.ConfigDomain.gatewayUrl;
@@ -203,7 +204,10 @@ namespace WelviDor.App.CoreBase
                 if (result.Code == "500")
                 {
                     if (isConfirm)
+                    {
+                        pendingRetries.Enqueue(() => EnQueueApi<T>(url, query, resultMethod));
                         return;
+                    }
                     isConfirm = true;
                     _userDialogs.Confirm(new ConfirmConfig()
                     {
@@ -217,6 +221,11 @@ namespace WelviDor.App.CoreBase
                             if (isOk)
                             {
                                 EnQueueApi<T>(url, query, resultMethod);
+                            }
+                            while (pendingRetries.TryDequeue(out Action retry))
+                            {
+                                if (isOk)
+                                    retry();
                             }
                         },
                     });
