@@ -147,7 +147,11 @@ namespace WelviDor.App.CoreBase
                     count = database.Delete<T>(item.Id);
                     if (count > 0)
                     {
-                        Collection.Remove(item);
+                        var cached = Collection.FirstOrDefault(c => c.Id == item.Id);
+                        if (cached != null)
+                        {
+                            Collection.Remove(cached);
+                        }
                     }
                 }
                 return count;
