@@ -306,7 +306,8 @@ namespace WelviDor.App.CoreUI.ViewModels
             _userDialogs.HideLoading();
             if (postResult == null || postResult.Code != "0")
             {
-                _userDialogs.Alert("支付失败:" + (String.Join(",", postResult.Message)), "提示");
+                _userDialogs.Alert("支付失败:" + (postResult == null ? "网络异常" : String.Join(",", postResult.Message)), "提示");
+                return;
             }
 
             var dependencyService = DependencyService.Get<IPayManager>();
@@ -327,7 +328,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             _userDialogs.HideLoading();
             if (postResult == null || postResult.Code != "0")
             {
-                _userDialogs.Alert("支付失败:" + (String.Join(",", postResult.Message)), "提示");
+                _userDialogs.Alert("支付失败:" + (postResult == null ? "网络异常" : String.Join(",", postResult.Message)), "提示");
                 return;
             }
             DependencyService.Get<IPayManager>().WeixinPay(postResult.Data, true, new Command<object>((obj) =>
@@ -361,7 +362,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             else
             {
 
-                _userDialogs.Alert(String.Join(",", postResult.Message), "提示");
+                _userDialogs.Alert(postResult == null ? "网络异常" : String.Join(",", postResult.Message), "提示");
                 IsPaySuccess = false;
             }
             IsPayed = true;
@@ -385,7 +386,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             else
             {
 
-                _userDialogs.Alert(String.Join(",", postResult.Message), "提示");
+                _userDialogs.Alert(postResult == null ? "网络异常" : String.Join(",", postResult.Message), "提示");
                 IsPaySuccess = false;
             }
             IsPayed = true;
