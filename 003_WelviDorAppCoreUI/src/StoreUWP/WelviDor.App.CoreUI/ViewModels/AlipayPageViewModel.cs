@@ -241,7 +241,8 @@ namespace WelviDor.App.CoreUI.ViewModels
                    else
                    {
                        //请求结果为空
-                       AlipayList = new ObservableCollection<AlipayInfo>();
+                       if (!isMore)
+                           AlipayList = new ObservableCollection<AlipayInfo>();
                        this.IsNoMore = true;//已无更多数据
                    }
                });
