@@ -381,7 +381,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 }
                 else
                 {
-                    CartGoodsList = null;
+                    CartGoodsList = new ObservableCollection<CartGoods>();
                     this.IsExistData = false;
                 }
 
