@@ -292,7 +292,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     }
                     else
                     {
-                        if (postResult.Code == "401")
+                        if (postResult != null && postResult.Code == "401")
                         {
                             await _navigationService.NavigateAsync("LoginPage");
                         }
