@@ -211,7 +211,8 @@ namespace WelviDor.App.CoreUI.ViewModels
                     }
                     else
                     {
-                        AccountBankList = new ObservableCollection<AccountBank>();
+                        if (!isMore)
+                            AccountBankList = new ObservableCollection<AccountBank>();
                         IsNoMore = true;
                     }
                 });
