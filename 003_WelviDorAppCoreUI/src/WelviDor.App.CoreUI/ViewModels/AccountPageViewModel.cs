@@ -147,6 +147,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         //团队
         public ICommand TeamCommand => teamCommand ?? (teamCommand = new Command(async () =>
         {
+           if (AccountProfileInfo == null) return;
            await _navigationService.NavigateAsync("TeamPage", new NavigationParameters { { "Data", AccountProfileInfo.TeamUserCount } });
         }));
         private ICommand teamCommand;
