@@ -82,7 +82,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 return;
             }
 
-            AccountSimple = pageResult.Data;
+            AccountSimple = pageResult?.Data;
         }
     }
 }
