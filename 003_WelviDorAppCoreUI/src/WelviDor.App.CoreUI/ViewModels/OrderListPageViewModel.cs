@@ -241,7 +241,8 @@ namespace WelviDor.App.CoreUI.ViewModels
                     if (postResult.Data == null && postResult.Code != "401")
                     {
                         isNoMore = true;
-                        OrderModelList = null;
+                        if (!isMore)
+                            OrderModelList = null;
                         return;
                     }
                     if (postResult.Code == "401")
