@@ -228,7 +228,8 @@ namespace WelviDor.App.CoreUI.ViewModels
                 return
                 allWithdrawCommand ?? (allWithdrawCommand = new Command(()=> 
                 {
-                    WithdrawAmount = AccountSimple.Commision;
+                    if (AccountSimple != null)
+                        WithdrawAmount = AccountSimple.Commision;
                 }));
             }
         }
@@ -458,6 +459,14 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         private async Task WithdrawAsync()
         {
+            if (AccountSimple == null)
+            {
+                GetAccountSimpleInfo();
+                if (AccountSimple == null)
+                {
+                    return;
+                }
+            }
             if (AccountSimple.Commision < 10)
             {
                 _userDialogs.Alert("温馨提示：您的余额不足10元，快去参加新品认购活动获取奖励金吧。");
@@ -520,8 +529,9 @@ namespace WelviDor.App.CoreUI.ViewModels
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _userDialogs.Alert("网络异常：" + ex.Message, "提示");
                 return;
             }
             finally
