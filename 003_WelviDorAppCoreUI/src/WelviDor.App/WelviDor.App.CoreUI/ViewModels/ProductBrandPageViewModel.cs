@@ -342,7 +342,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                 if (result != null)
                 {
-                    if (isMore)
+                    if (isMore && ProductList != null)
                     {
                         result.ForEach(i => ProductList.Add(i));
                     }
@@ -350,6 +350,10 @@ namespace WelviDor.App.CoreUI.ViewModels
                     {
                         ProductList = new ObservableCollection<RecommendView>(result);
                     }
+                }
+                else if (!isMore)
+                {
+                    ProductList = new ObservableCollection<RecommendView>();
                 }
             });
         }
