@@ -38,6 +38,8 @@ namespace WelviDor.App.CoreUI.ViewModels
         ObservableCollection<ProductParamModel> _productParamList;
         string _productParamImge;
         int _chooseQty;
+        int chipTimerVersion;
+        Func<bool> chipTimerTick;
 
         public double ScreenWidth { set { SetProperty(ref screenWidth, value); } get { return screenWidth; } }
         public int ChipDetailId { set { SetProperty(ref chipDetailId, value); } get { return chipDetailId; } }
@@ -79,8 +81,23 @@ namespace WelviDor.App.CoreUI.ViewModels
             ProductAttachmentList = new ObservableCollection<ProductAttachmentView> { new ProductAttachmentView { Url = "home_youxuan_image_default" } };
         }
 
+        public override void OnNavigatedFrom(INavigationParameters parameters)
+        {
+            chipTimerVersion++;
+        }
+
+        private void StartChipTimer()
+        {
+            int version = ++chipTimerVersion;
+            Device.StartTimer(TimeSpan.FromSeconds(1), () => version == chipTimerVersion && chipTimerTick());
+        }
+
         public override async void OnNavigatedTo(INavigationParameters parameters)
         {
+            if (chipTimerTick != null)
+            {
+                StartChipTimer();
+            }
             if (parameters != null && parameters.ContainsKey("Data"))
             {
 
@@ -321,7 +338,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                        }
                        else
                        {
-                           if (postResult_ProductChip_IsChipQualification.Code == "401")
+                           if (postResult_ProductChip_IsChipQualification?.Code == "401")
                            {
                                await _navigationService.NavigateAsync("LoginPage");
                                return;
@@ -426,7 +443,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                             {
                                 IsChip = true;
 
-                                Device.StartTimer(TimeSpan.FromSeconds(1), () =>
+                                chipTimerTick = () =>
                                 {
                                     if (postResult.Data.ChipDetail.EndDate <= DateTime.Now || postResult.Data.ChipDetail.ChipSuccessCount >= postResult.Data.ChipDetail.ChipCount)
                                     {
@@ -438,16 +455,18 @@ namespace WelviDor.App.CoreUI.ViewModels
                                             ChipDetail.ChipProgress = 1;
                                             ChipDetail.ChipRatio = 100;
                                         }
+                                        return false;
                                     }
                                     else
                                     {
                                         var time = (postResult.Data.ChipDetail.EndDate - DateTime.Now);
-                                        ChipTime = $"{time.Hours}时{time.Minutes}分{time.Seconds}秒";
+                                        ChipTime = $"{(int)time.TotalHours}时{time.Minutes}分{time.Seconds}秒";
                                         IsChipEnd = false;
                                     }
 
                                     return true;
-                                });
+                                };
+                                StartChipTimer();
 
                                 ChipDetailInfo model = postResult.Data.ChipDetail;
                                 ChipDetail = new ProductChipModel
