@@ -293,14 +293,14 @@ namespace WelviDor.App.CoreUI.ViewModels
             }, async (postResult) =>
             {
                 IsBusy = false;
-                if (postResult.Data == null)
-                {
-                    OrderModelList = null;
-                    IsNoMore = true;
-                }
-                else if (postResult != null && postResult.Code == "401")
+                if (postResult != null && postResult.Code == "401")
                 {
                     await _navigationService.NavigateAsync("LoginPage");
+                }
+                else if (postResult == null || postResult.Data == null)
+                {
+                    if (!isMore) OrderModelList = null;
+                    IsNoMore = true;
                 }
                 else
                 {
@@ -346,7 +346,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                     })),
                                     OrderAddress = item.OrderAddress
                                 };
-                                Device.StartTimer(TimeSpan.FromSeconds(1), () =>
+                                if (TryStartCountdown()) Device.StartTimer(TimeSpan.FromSeconds(1), () =>
                                 {
                                     if (OrderModelList != null)
                                     {
@@ -365,7 +365,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                                     else
                                                     {
                                                         TimeSpan ts = i.Item.ChipDetail.EndDate - DateTime.Now;
-                                                        i.ChipTime = string.Format("{0}时{1}分{2}秒", ts.Hours, ts.Minutes, ts.Seconds);
+                                                        i.ChipTime = string.Format("{0}时{1}分{2}秒", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
                                                     }
                                                 });
                                             }
@@ -402,7 +402,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                 })),
                                 OrderAddress = item.OrderAddress
                             }));
-                            Device.StartTimer(TimeSpan.FromSeconds(1), () =>
+                            if (TryStartCountdown()) Device.StartTimer(TimeSpan.FromSeconds(1), () =>
                             {
                                 if (OrderModelList != null)
                                 {
@@ -421,7 +421,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                                 else
                                                 {
                                                     TimeSpan ts = i.Item.ChipDetail.EndDate - DateTime.Now;
-                                                    i.ChipTime = string.Format("{0}时{1}分{2}秒", ts.Hours, ts.Minutes, ts.Seconds);
+                                                    i.ChipTime = string.Format("{0}时{1}分{2}秒", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
                                                 }
                                             });
                                         }
@@ -498,6 +498,14 @@ namespace WelviDor.App.CoreUI.ViewModels
             _searchKey = string.Empty;
             _page.Page = 1;
             _sorts = null;
+        }
+
+        private bool _countdownStarted;
+        private bool TryStartCountdown()
+        {
+            if (_countdownStarted) return false;
+            _countdownStarted = true;
+            return true;
         }
         #endregion
     }
