@@ -16,7 +16,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         public InvitePageViewModel(INavigationService navigationService)
         {
             _navigationService = navigationService;
-            InviteLink = ConfigDomain.GetConfig("InviteLink") + base.UserInfo.AccountId;
+            InviteLink = ConfigDomain.GetConfig("InviteLink") + base.UserInfo?.AccountId;
             QRcodeMargin = new Thickness(0, (int)(DeviceDisplay.MainDisplayInfo.Width * 1.05 / DeviceDisplay.MainDisplayInfo.Density), 0, 0);
         }
 
