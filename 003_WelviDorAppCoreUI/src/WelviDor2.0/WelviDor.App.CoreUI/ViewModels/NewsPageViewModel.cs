@@ -76,7 +76,6 @@ namespace WelviDor.App.CoreUI.ViewModels
             IsNoMore = false;
             _searchKey = string.Empty;
             _page.Page = 1;
-            _sorts = null;
         }
 
         async private Task SearchNewsAsync(string key, PageInfo page, List<SortInfo> sorts, bool isMore = false)
