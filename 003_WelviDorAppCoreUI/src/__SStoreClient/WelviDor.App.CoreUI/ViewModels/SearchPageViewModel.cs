@@ -312,7 +312,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                if (dataList != null && dataList.Count > 0)
                {
-                   if (isMore)
+                   if (isMore && this.ProductList != null)
                    {
                        await Task.Delay(300);
                        dataList.ForEach(item => this.ProductList.Add(item));
