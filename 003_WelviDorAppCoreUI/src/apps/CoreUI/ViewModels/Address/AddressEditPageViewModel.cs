@@ -166,7 +166,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     }
 
                     //市
-                    var cityList = new List<CityModel>(postResult.Data.Distinct(i => i.City).Select(c => new CityModel() { Province = c.Province, City = c.City }));
+                    var cityList = new List<CityModel>(postResult.Data.GroupBy(i => new { i.Province, i.City }).Select(c => new CityModel() { Province = c.Key.Province, City = c.Key.City }));
                     var cityModel = new DbBaseSqlit<CityModel>();
                     foreach (var item in cityList)
                     {
@@ -307,6 +307,10 @@ namespace WelviDor.App.CoreUI.ViewModels
             {
                 return deleteCommand ?? (deleteCommand = new Command(() =>
                 {
+                    if (AddressInfo == null)
+                    {
+                        return;
+                    }
                     _userDialogs.Confirm(new ConfirmConfig()
                     {
                         Title = "正在删除地址",
