@@ -274,6 +274,11 @@ namespace WelviDor.App.CoreUI.ViewModels
                     {
                         //设置无更多数据
                         IsNoMore = true;
+                        if (!isMore)
+                        {
+                            AddressList = new ObservableCollection<AddressModel>();
+                            IsNoData = true;
+                        }
                     }
 
                     if (dataList != null)
@@ -296,6 +301,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                         }
                         else
                         {
+                            IsNoData = false;
                             AddressList = new ObservableCollection<AddressModel>(dataList.Select(item => new AddressModel()
                             {
                                 AddressId = item.AddressId,
@@ -347,7 +353,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     }
 
                     //市
-                    var cityList = new List<CityModel>(postResult.Data.Distinct(i => i.City).Select(c => new CityModel() { Province = c.Province, City = c.City }));
+                    var cityList = new List<CityModel>(postResult.Data.GroupBy(i => new { i.Province, i.City }).Select(c => new CityModel() { Province = c.Key.Province, City = c.Key.City }));
                     var cityModel = new DbBaseSqlit<CityModel>();
                     foreach (var item in cityList)
                     {
