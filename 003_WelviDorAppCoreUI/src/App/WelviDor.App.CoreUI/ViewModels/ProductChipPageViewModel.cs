@@ -44,6 +44,10 @@ namespace WelviDor.App.CoreUI.ViewModels
         /// 往期助力
         /// </summary>
         private ObservableCollection<ChipDetailModel> _chipDetailHistoryList;
+        /// <summary>
+        /// 今日助力倒计时已开始
+        /// </summary>
+        private bool isCountdownStarted;
 
         /// <summary>
         /// 头图
@@ -280,15 +284,16 @@ namespace WelviDor.App.CoreUI.ViewModels
                             ChipRatio = item.ChipCount == 0 ? 0 : item.ChipSuccessCount * 100 / item.ChipCount,
                             BuyCommand = new Command<ChipDetailModel>(BuyChip)
                         }));
-                        Device.StartTimer(TimeSpan.FromSeconds(1), () =>
+                        if (!isCountdownStarted) Device.StartTimer(TimeSpan.FromSeconds(1), () =>
                         {
                             foreach (var item in _chipDetailTodayList)
                             {
                                 var time = item.ChipDetail.EndDate - DateTime.Now;
-                                item.ChipTime = $"{time.Hours}时{time.Minutes}分{time.Seconds}秒";
+                                item.ChipTime = $"{(int)time.TotalHours}时{time.Minutes}分{time.Seconds}秒";
                             }
                             return true;
                         });
+                        isCountdownStarted = true;
                     }
                 });
         }
