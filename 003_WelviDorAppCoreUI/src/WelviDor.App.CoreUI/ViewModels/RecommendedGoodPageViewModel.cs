@@ -148,7 +148,6 @@ namespace WelviDor.App.CoreUI.ViewModels
 
             _searchKey = string.Empty;
             _page.Page = 1;
-            _sorts = null;
 
         }
 
@@ -198,7 +197,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                     if (Products != null)
                     {
-                        if (isMore == true)
+                        if (isMore == true && ProductList != null)
                         {
                             await Task.Delay(100);
                             Products.ForEach(i => ProductList.Add(i));
