@@ -430,11 +430,13 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                     if (Products != null)
                     {
-                        if (isMore == true)
+                        if (isMore == true && ProductList != null)
                             Products.ForEach(i => ProductList.Add(i));
                         else
                             ProductList = new ObservableCollection<RecommendView>(Products);
                     }
+                    else if (!isMore)
+                        ProductList = new ObservableCollection<RecommendView>();
                 });
         }
     }
