@@ -327,7 +327,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                 if (data != null)
                 {
-                    if (isMore)
+                    if (isMore && ProductList != null)
                         data.ForEach(i =>
                         {
                             ProductList.Add(i);
@@ -335,6 +335,8 @@ namespace WelviDor.App.CoreUI.ViewModels
                     else
                         ProductList = new ObservableCollection<ProductSimpleView>(data);
                 }
+                else if (!isMore)
+                    ProductList = new ObservableCollection<ProductSimpleView>();
             });
         }
         #endregion
