@@ -151,7 +151,8 @@ namespace WelviDor.App.CoreUI.ViewModels
         //加载更多命令
         public ICommand LoadMoreCommand => loadMoreCommand ?? (loadMoreCommand = new Command(async () =>
         {
-            if (isNoMore) return;
+            if (isNoMore || IsBusy) return;
+            IsBusy = true;
             _page.Page += 1;
             await SearchAccountBankAsync(_searchKey, _page, _sorts, true);
         }));

@@ -83,8 +83,9 @@ namespace WelviDor.App.CoreUI.ViewModels
         public ICommand LoadMoreCommand =>
          loadMoreCommand ?? (loadMoreCommand = new Xamarin.Forms.Command(async () =>
          {
-             if (isNoMore)
+             if (isNoMore || IsBusy)
                  return;
+             IsBusy = true;
              _page.Page += 1;
              await SearchAccountAmountLogAsync(_page, _sorts, true);
          }));

@@ -117,8 +117,9 @@ namespace WelviDor.App.CoreUI.ViewModels
         public ICommand LoadMoreCommand =>
          loadMoreCommand ?? (loadMoreCommand = new Xamarin.Forms.Command(async () =>
          {
-             if (isNoMore)
+             if (isNoMore || IsBusy)
                  return;
+             IsBusy = true;
              _page.Page += 1;
              await SearchCommisionAsync(_searchKey, _page, _sorts, true, OrderStatuss);
          }));

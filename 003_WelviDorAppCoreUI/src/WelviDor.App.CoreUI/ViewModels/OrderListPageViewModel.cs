@@ -115,8 +115,9 @@ namespace WelviDor.App.CoreUI.ViewModels
             loadMoreCommand ??
             (loadMoreCommand = new Command(async () =>
             {
-                if (isNoMore)
+                if (isNoMore || IsBusy)
                     return;
+                IsBusy = true;
                 _page.Page += 1;
                 await GetMyOrderAsync(_searchKey, _page, _sorts,isMore: true, status: Status);
 

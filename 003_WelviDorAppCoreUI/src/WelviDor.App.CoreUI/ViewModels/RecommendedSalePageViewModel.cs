@@ -247,8 +247,9 @@ namespace WelviDor.App.CoreUI.ViewModels
         public ICommand LoadMoreCommand => loadMoreCommand ??
                 (loadMoreCommand = new Command(async () =>
                 {
-                    if (isNoMore == true) return;
+                    if (isNoMore == true || IsBusy == true) return;
 
+                    IsBusy = true;
                     _page.Page += 1;
 
                     await SearchProductAsync(_searchKey, _page, _sorts, true);

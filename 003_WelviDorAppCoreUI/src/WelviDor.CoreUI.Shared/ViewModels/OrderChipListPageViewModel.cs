@@ -182,7 +182,8 @@ namespace WelviDor.App.CoreUI.ViewModels
             {
                 return loadMoreCommand ?? (loadMoreCommand = new Command(async () =>
                 {
-                    if (isNoMore) return;
+                    if (isNoMore || IsBusy) return;
+                    IsBusy = true;
                     _page.Page += 1;
                     await GetMyOrderAsync(_searchKey, _page, _sorts, true, IsChipSuccess);
                 }));

@@ -136,10 +136,11 @@ namespace WelviDor.App.CoreUI.ViewModels
             get => loadMoreCommand ??
                 (loadMoreCommand = new Command(async () =>
                 {
-                    if (IsNoMore)
+                    if (IsNoMore || IsBusy)
                     {
                         return;
                     }
+                    IsBusy = true;
                     _page.Page++;
                     await SearchChipDetailHistoryAsync(_searchKey, _page, _sorts, true);
                 }));

@@ -207,9 +207,10 @@ namespace WelviDor.App.CoreUI.ViewModels
         }));
         public ICommand LoadMoreCommand => loadMoreCommand ?? (loadMoreCommand = new Command(async () =>
         {
-            if (IsNoMore)
+            if (IsNoMore || IsBusy)
                 return;
 
+            IsBusy = true;
             _page.Page += 1;
 
             await SearchProductAsync(_searchKey, _page, _sorts, true);

@@ -164,9 +164,10 @@ namespace WelviDor.App.CoreUI.ViewModels
             {
                 return loadMoreCommand ?? (loadMoreCommand = new Command(async () =>
                 {
-                    if (isNoMore)
+                    if (isNoMore || IsBusy)
                         return;
 
+                    IsBusy = true;
                     _page.Page += 1;
                     await SearchAlipayAsync(_searchKey, _page, _sorts, true);
                 }));

@@ -92,10 +92,11 @@ namespace WelviDor.App.CoreUI.ViewModels
                 return
                 loadMoreCommand ?? (loadMoreCommand = new Command(async () =>
                 {
-                    if (isNoMore)
+                    if (isNoMore || IsBusy)
                     {
                         return;
                     }
+                    IsBusy = true;
                     _page.Page += 1;
                     await SearchWithdrawalRecordAsync(_searchKey, _page, _sorts, true);
                 }));

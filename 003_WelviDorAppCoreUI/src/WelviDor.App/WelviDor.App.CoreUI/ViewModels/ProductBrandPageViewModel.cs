@@ -143,10 +143,11 @@ namespace WelviDor.App.CoreUI.ViewModels
         /// </summary>
         public ICommand LoadMoreCommand => loadMoreCommand ?? (loadMoreCommand = new Command(async () =>
         {
-            if (IsNoMore)
+            if (IsNoMore || IsBusy)
             {
                 return;
             }
+            IsBusy = true;
             _page.Page += 1;
             await SearchProductAsync(_searchKey, _page, _sorts, true);
         }));

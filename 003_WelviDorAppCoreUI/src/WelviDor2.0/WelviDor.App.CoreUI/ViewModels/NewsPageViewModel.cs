@@ -64,9 +64,10 @@ namespace WelviDor.App.CoreUI.ViewModels
         public ICommand LoadMoreCommand =>
         loadMoreCommand ?? (loadMoreCommand = new Command(async () =>
         {
-           if (isNoMore)
+           if (isNoMore || IsBusy)
             return;
 
+            IsBusy = true;
             _page.Page = _page.Page + 1;
             await SearchNewsAsync(_searchKey, _page, _sorts,true);
         }));

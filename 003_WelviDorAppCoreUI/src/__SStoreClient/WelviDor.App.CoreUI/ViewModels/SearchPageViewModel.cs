@@ -149,9 +149,10 @@ namespace WelviDor.App.CoreUI.ViewModels
         /// </summary>
         public ICommand LoadMoreCommand => loadMoreCommand ?? (loadMoreCommand = new Command(async () =>
         {
-            if (isNoMore)
+            if (isNoMore || IsBusy)
                 return;
 
+            IsBusy = true;
             _page.Page += 1;
 
             await SearchProductAsync(_searchKey, _page, _sorts, true);

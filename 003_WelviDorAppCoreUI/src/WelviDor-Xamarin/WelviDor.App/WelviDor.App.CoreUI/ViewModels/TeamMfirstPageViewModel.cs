@@ -108,10 +108,11 @@ namespace WelviDor.App.CoreUI.ViewModels
         public ICommand LoadMoreCommand =>
             loadMoreCommand ?? (loadMoreCommand = new Command(async () =>
             {
-                if (IsNoMore)
+                if (IsNoMore || IsBusy)
                 {
                     return;
                 }
+                IsBusy = true;
                 _page.Page = _page.Page + 1;
                 await GetTeamUserAsync(_searchKey, _page, _sorts, true);
 

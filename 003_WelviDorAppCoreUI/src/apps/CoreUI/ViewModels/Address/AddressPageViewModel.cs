@@ -187,10 +187,11 @@ namespace WelviDor.App.CoreUI.ViewModels
             {
                 return loadMoreCommand ?? (loadMoreCommand = new Command(async () =>
                 {
-                    if (isNoMore)
+                    if (isNoMore || IsBusy)
                     {
                         return;
                     }
+                    IsBusy = true;
                     _page.Page++;
 
                     //获取地址列表
