@@ -45,7 +45,7 @@ namespace WelviDor.App.CoreUI.ViewModels
             if (postResult.Data != null && postResult.Data.Count > 0)
             {
                 Banner = postResult.Data[0];
-                UpgradeLink = Banner.Target + "/" + UserInfo.AccountId;
+                UpgradeLink = Banner.Target + "/" + UserInfo?.AccountId;
             }
             else
             {
