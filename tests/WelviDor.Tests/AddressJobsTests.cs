@@ -70,6 +70,10 @@ namespace WelviDor.Tests
             var left = (JArray)shop.As(phone, "Address/GetUserAddress", new { })["Data"];
             Assert.Equal("赵六六", (string)left.Single()["UserName"]);
             Assert.True((bool)left.Single()["IsDefault"]);
+
+            var emptied = Screen(shop.Device(Address(phone) + "tap listView 1\ntap 删除\nok\nscreen"), 0);
+            Assert.Contains("AddressPage", emptied);
+            Assert.DoesNotContain("\"赵六六\"", emptied);
         }
 
         [Fact]
@@ -115,7 +119,7 @@ namespace WelviDor.Tests
                 "tap 添加\ntype 您的真实姓名 张三\ntype 您的支付宝账号 zs@example.com\ntap 确定\n" +
                 "tap 添加\ntype 您的真实姓名 张三\ntype 您的支付宝账号 13812345678\ntap 确定\nscreen\n" +
                 "tap wlayout 1\nscreen\ntype 您的支付宝账号 13812345679\ntap 确定\nscreen\n" +
-                "tap wlayout 2\ntap 删除\nok\nscreen");
+                "tap wlayout 2\ntap 删除\nok\nscreen\nback\ntap 支付宝账号\nscroll WelviDorScrollView\nscreen");
 
             var list = Screen(output, 0);
             Assert.True(list.IndexOf("\"13812345678\"") > 0 && list.IndexOf("\"13812345678\"") < list.IndexOf("\"zs@example.com\""), list);
@@ -126,6 +130,7 @@ namespace WelviDor.Tests
             Assert.DoesNotContain("zs@example.com", Screen(output, 3));
             var left = (JArray)shop.As(phone, "Alipay/GetAlipay", new { })["Data"];
             Assert.Equal("13812345679", (string)left.Single()["AlipayCode"]);
+            Assert.Contains("\"13812345679\"", Screen(output, 4));
         }
 
         [Fact]
@@ -137,7 +142,7 @@ namespace WelviDor.Tests
                 "tap 添加\ntype 你的真实姓名 张三\ntype 您的银行名称 工商银行\ntype 您的卡号 6222020200001234567\ntap 确定\n" +
                 "tap 添加\ntype 你的真实姓名 张三\ntype 您的银行名称 建设银行\ntype 您的卡号 6217000000009876\ntap 确定\nscreen\n" +
                 "tap wlayout 2\nscreen\ntype 您的银行名称 中国工商银行\ntap 确定\nscreen\n" +
-                "tap wlayout 1\ntap 删除\nok\nscreen");
+                "tap wlayout 1\ntap 删除\nok\nscreen\nback\ntap 银行卡管理\nscroll WelviDorScrollView\nscreen");
 
             var list = Screen(output, 0);
             Assert.True(list.IndexOf("\"建设银行(9876)\"") > 0 && list.IndexOf("\"建设银行(9876)\"") < list.IndexOf("\"工商银行(4567)\""), list);
@@ -148,6 +153,7 @@ namespace WelviDor.Tests
             Assert.DoesNotContain("建设银行", Screen(output, 3));
             var left = (JArray)shop.As(phone, "AccountBank/GetAccountBank", new { })["Data"];
             Assert.Equal("中国工商银行", (string)left.Single()["BankName"]);
+            Assert.Contains("\"中国工商银行(4567)\"", Screen(output, 4));
         }
 
         [Fact]

@@ -103,7 +103,7 @@ namespace WelviDor.Tests
         public void Job18_HotSaleBrandAndNewThisWeekLists()
         {
             var s = Shop.Screens(shop.Device("tap 热卖推荐\nscreen\ntap 价格\nscreen\ntap 筛选\ntap 补水\nscreen\nback\n"
-                + "tap BrandDirectSupplyAllCommand\nscreen\nback\ntap GoodRecommendAllCommand\nscreen"));
+                + "tap BrandDirectSupplyAllCommand\nscreen\nback\ntap GoodRecommendAllCommand\nscreen\nback\ntap BrandDirectSupplyAllCommand\ntap 筛选\ntap 茶叶\nscreen"));
 
             Assert.Equal(4, Items(s[0], "#wlayout"));
             InOrder(s[1], "热卖脐橙", "热卖苹果", "热卖洗护", "热卖面膜");
@@ -114,6 +114,8 @@ namespace WelviDor.Tests
             Assert.Contains("NewThisWeekPage", s[4]);
             Assert.Equal(5, Items(s[4], "#wlayout"));
             Assert.DoesNotContain("烟台红富士苹果", s[4]);
+            Assert.Contains("ProductBrandPage", s[5]);
+            Assert.Equal(0, Items(s[5], "#wlayout"));
         }
 
         [Fact]
