@@ -32,8 +32,8 @@ namespace Com.Tencent.MM.Opensdk.Modelbase
     {
         public const int ErrOk = 0, ErrComm = -1, ErrUserCancel = -2;
 
-        // The response code (ErrCode in the real SDK; this app's code reads it under this name).
-        public int WelviDorErrCode { get; set; }
+        // The response code.
+        public int ErrCode { get; set; }
         public string ErrStr { get; set; }
         public string Transaction { get; set; }
         public string OpenId { get; set; }
@@ -41,7 +41,7 @@ namespace Com.Tencent.MM.Opensdk.Modelbase
 
         internal virtual void FromBundle(Bundle b)
         {
-            WelviDorErrCode = b.GetInt("_wxapi_baseresp_errcode");
+            ErrCode = b.GetInt("_wxapi_baseresp_errcode");
             ErrStr = b.GetString("_wxapi_baseresp_errstr");
             Transaction = b.GetString("_wxapi_baseresp_transaction");
             OpenId = b.GetString("_wxapi_baseresp_openId");
@@ -50,7 +50,7 @@ namespace Com.Tencent.MM.Opensdk.Modelbase
         internal virtual void ToBundle(Bundle b)
         {
             b.PutInt("_wxapi_command_type", Type);
-            b.PutInt("_wxapi_baseresp_errcode", WelviDorErrCode);
+            b.PutInt("_wxapi_baseresp_errcode", ErrCode);
             b.PutString("_wxapi_baseresp_errstr", ErrStr);
             b.PutString("_wxapi_baseresp_transaction", Transaction);
             b.PutString("_wxapi_baseresp_openId", OpenId);
@@ -185,15 +185,15 @@ namespace Com.Tencent.MM.Opensdk.Openapi
             var resp = new PayResp { PrepayId = pay.PrepayId, ExtData = pay.ExtData, Transaction = pay.Transaction };
             if (pay.AppId != appId)
             {
-                resp.WelviDorErrCode = BaseResp.ErrComm;
+                resp.ErrCode = BaseResp.ErrComm;
                 resp.ErrStr = "appid不匹配";
             }
             else
             {
-                resp.WelviDorErrCode = BaseResp.ErrUserCancel;
+                resp.ErrCode = BaseResp.ErrUserCancel;
                 resp.ErrStr = "用户取消";
             }
-            Console.WriteLine($"[wechat] pay prepayid={pay.PrepayId}: {resp.ErrStr} (errCode {resp.WelviDorErrCode})");
+            Console.WriteLine($"[wechat] pay prepayid={pay.PrepayId}: {resp.ErrStr} (errCode {resp.ErrCode})");
             // WeChat answers the app through its entry activity, after the request has returned.
             var intent = new Intent().SetClassName(context.PackageName, context.PackageName + ".wxapi.WXPayEntryActivity");
             intent.PutExtra("_mmessage_appPackage", WeChatPackage);

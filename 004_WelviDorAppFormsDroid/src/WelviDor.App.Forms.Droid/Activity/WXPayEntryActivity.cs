@@ -28,7 +28,7 @@ namespace WelviDor.App.Forms.Droid
             {
                 if (PayManager.WxPayResultCommand != null)
                 {
-                    PayManager.WxPayResultCommand.Execute(p0.WelviDorErrCode);
+                    PayManager.WxPayResultCommand.Execute(p0.ErrCode);
                 }
             }
             Finish();
