@@ -54,8 +54,8 @@ namespace WelviDor.Tests
             var phone = "137" + (20000000 + Environment.ProcessId % 1000 * 10000 + Interlocked.Increment(ref phones));
             var form = $"tap 我的\ntap 注册\ntype 请填写昵称 新会员\ntype Phone {phone}\ntype Password abc123\ntype NewPassword abc123\n";
             var home = Home();
-            var first = shop.Device(form + "tap 获取验证码\nscreen\ntype Name 000000\ntap 注册", home);
-            var second = shop.Device(form + $"type Name {shop.Sms(phone)}\ntype NewPassword abc124\ntap 注册\ntype NewPassword abc123\ntap 注册\nwait 2\nscreen\n"
+            var first = shop.Device(form + "tap 获取验证码\nscreen\ntype VerificationCode 000000\ntap 注册", home);
+            var second = shop.Device(form + $"type VerificationCode {shop.Sms(phone)}\ntype NewPassword abc124\ntap 注册\ntype NewPassword abc123\ntap 注册\nwait 2\nscreen\n"
                 + $"type UserName {phone}\ntype Password abc123\ntap 登录\nscreen", home);
             var s = Shop.Screens(second);
 
@@ -74,8 +74,8 @@ namespace WelviDor.Tests
             var lostUser = shop.NewUser();
             var form = $"type Phone {lostUser}\ntype Password found1\ntype NewPassword found1\n";
             var home = Home();
-            var first = shop.Device("tap 我的\ntap 忘记密码\ntap 确定\n" + form + "tap 获取验证码\ntype Name 000000\ntap 确定", home);
-            var second = shop.Device("tap 我的\ntap 忘记密码\n" + form + $"type Name {shop.Sms(lostUser)}\ntap 确定\nscreen\ntype UserName {lostUser}\ntype Password found1\ntap 登录\nscreen", home);
+            var first = shop.Device("tap 我的\ntap 忘记密码\ntap 确定\n" + form + "tap 获取验证码\ntype VerificationCode 000000\ntap 确定", home);
+            var second = shop.Device("tap 我的\ntap 忘记密码\n" + form + $"type VerificationCode {shop.Sms(lostUser)}\ntap 确定\nscreen\ntype UserName {lostUser}\ntype Password found1\ntap 登录\nscreen", home);
             var s = Shop.Screens(second);
 
             Assert.Contains("[alert] 提示: 手机号格式不正确", first);
@@ -134,8 +134,8 @@ namespace WelviDor.Tests
         public void Job08_LoginPassword_NeedsTheOldOne_ThenLogsInWithTheNew()
         {
             var phone = shop.NewUser();
-            var output = shop.Device(Shop.Login(phone) + Setting + "tap 修改密码\ntype Name wrong99\ntype Password newpw1\ntype NewPassword newpw2\ntap 确定\nscreen\n"
-                + "type NewPassword newpw1\ntap 确定\ntype Name secret1\ntap 确定\nwait 4\nscreen\n"
+            var output = shop.Device(Shop.Login(phone) + Setting + "tap 修改密码\ntype Password wrong99\ntype NewPassword newpw1\ntype ConfirmPassword newpw2\ntap 确定\nscreen\n"
+                + "type ConfirmPassword newpw1\ntap 确定\ntype Password secret1\ntap 确定\nwait 4\nscreen\n"
                 + $"type UserName {phone}\ntype Password newpw1\ntap 登录\nscreen");
             var s = Shop.Screens(output);
 
@@ -154,9 +154,9 @@ namespace WelviDor.Tests
             var payUser = shop.NewUser();
             var home = Home();
             var first = shop.Device(Shop.Login(payUser) + Setting + $"tap 支付密码\nscreen\ntype Phone {payUser}\ntap 获取验证码\n"
-                + "type Name 000000\ntype Password 123456\ntype NewPassword 123457\ntap 确定", home);
+                + "type VerificationCode 000000\ntype Password 123456\ntype NewPassword 123457\ntap 确定", home);
             var output = shop.Device("tap 我的\ntap 我的钱包\ntap 我要提现\ntype WithdrawAmount 10\ntap 提现\ntype Password 123456\ntap 确定\nscreen\n"
-                + $"type Phone {payUser}\ntype Name {shop.Sms(payUser)}\ntype Password 123456\ntype NewPassword 123456\ntap 确定\nscreen\n"
+                + $"type Phone {payUser}\ntype VerificationCode {shop.Sms(payUser)}\ntype Password 123456\ntype NewPassword 123456\ntap 确定\nscreen\n"
                 + "tap 提现\ntype Password 123456\ntap 确定", home);
             var s = Shop.Screens(output);
 

@@ -124,7 +124,7 @@ namespace WelviDor.Tests
             var list = Screen(output, 0);
             Assert.True(list.IndexOf("\"13812345678\"") > 0 && list.IndexOf("\"13812345678\"") < list.IndexOf("\"zs@example.com\""), list);
             Assert.Contains("\"编辑支付宝\"", Screen(output, 1));
-            Assert.Contains("EmptyEntry #BankCode \"13812345678\"", Screen(output, 1));
+            Assert.Contains("EmptyEntry #AlipayCode \"13812345678\"", Screen(output, 1));
             Assert.Contains("\"13812345679\"", Screen(output, 2));
             Assert.Contains("[confirm] 正在删除记录: zs@example.com", output);
             Assert.DoesNotContain("zs@example.com", Screen(output, 3));

@@ -352,7 +352,7 @@ namespace WelviDor.Tests
             var phone = shop.NewUser("老王");
             var friend = shop.NewUser("好友", Id(shop, phone));
 
-            var output = shop.Device(Shop.Login(phone) + "tap img_Message\ntap 系统通知\nscreen\ntap wlayoutGaltatiaTimes 1\nscreen");
+            var output = shop.Device(Shop.Login(phone) + "tap img_Message\ntap 系统通知\nscreen\ntap wlayoutNotify 1\nscreen");
 
             var before = Screen(output, 0);
             Assert.Matches($"\\[1\\] StackLayout tap=NotifyCommand tap\n *BoxView color=#FFFF4546\n *Label \"系统通知\"\n.*\n *Label \"好友{Regex.Escape(Masked(friend))}通过您的邀请注册，可拆推荐红包\"", before);
