@@ -6,7 +6,7 @@ using Xunit;
 
 namespace WelviDor.Tests
 {
-    // Issue 9: account and security jobs (jobs 1-13), run from the device.
+    // Account and security jobs, run from the device.
     [Collection("Shop")]
     public class AccountJobsTests
     {
@@ -23,7 +23,7 @@ namespace WelviDor.Tests
         const string Setting = "tap img_RrightImg\n";
 
         [Fact]
-        public void Job01_Login_ChecksEmptyFieldsAndPassword_ThenShowsMyProfile()
+        public void Login_ChecksEmptyFieldsAndPassword_ThenShowsMyProfile()
         {
             var phone = shop.NewUser("登录用户");
             var output = shop.Device($"tap 我的\nscreen\ntap 登录\ntype UserName {phone}\ntap 登录\ntype Password wrong99\ntap 登录\ntype Password secret1\ntap 登录\nscreen");
@@ -39,7 +39,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job02_UserAgreement_OpensOnTheFirstTap()
+        public void UserAgreement_OpensOnTheFirstTap()
         {
             var s = Shop.Screens(shop.Device("tap 我的\ntap 用户协议\nscreen\nback\nscreen"));
 
@@ -49,7 +49,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job03_Register_WithTheSmsCode_RefusesAWrongCodeAndUnequalPasswords()
+        public void Register_WithTheSmsCode_RefusesAWrongCodeAndUnequalPasswords()
         {
             var phone = "137" + (20000000 + Environment.ProcessId % 1000 * 10000 + Interlocked.Increment(ref phones));
             var form = $"tap 我的\ntap 注册\ntype 请填写昵称 新会员\ntype Phone {phone}\ntype Password abc123\ntype NewPassword abc123\n";
@@ -69,7 +69,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job04_LostPassword_ResetsItWithTheSmsCode()
+        public void LostPassword_ResetsItWithTheSmsCode()
         {
             var lostUser = shop.NewUser();
             var form = $"type Phone {lostUser}\ntype Password found1\ntype NewPassword found1\n";
@@ -88,7 +88,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job05_Logout_ForgetsTheUser_SoTheNextLoginShowsTheNewOne()
+        public void Logout_ForgetsTheUser_SoTheNextLoginShowsTheNewOne()
         {
             var first = shop.NewUser("甲用户");
             var second = shop.NewUser("乙用户");
@@ -104,7 +104,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job06_Avatar_FromTheGallery_IsUploadedAndShown()
+        public void Avatar_FromTheGallery_IsUploadedAndShown()
         {
             var home = Home();
             Directory.CreateDirectory(Path.Combine(home, "gallery"));
@@ -118,7 +118,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job07_Nickname_EmptyIsRefused_ANewOneShowsInSettings()
+        public void Nickname_EmptyIsRefused_ANewOneShowsInSettings()
         {
             var s = Shop.Screens(shop.Device(Shop.Login(shop.NewUser("旧昵称")) + Setting
                 + "tap 昵称\ntype Name \ntap 保存\nscreen\ntype Name 新昵称\ntap 保存\nscreen\nback\n" + Setting + "screen"));
@@ -131,7 +131,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job08_LoginPassword_NeedsTheOldOne_ThenLogsInWithTheNew()
+        public void LoginPassword_NeedsTheOldOne_ThenLogsInWithTheNew()
         {
             var phone = shop.NewUser();
             var output = shop.Device(Shop.Login(phone) + Setting + "tap 修改密码\ntype Password wrong99\ntype NewPassword newpw1\ntype ConfirmPassword newpw2\ntap 确定\nscreen\n"
@@ -149,7 +149,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job09_PayPassword_SetFromSettingsOrWhenWithdrawalAsksForIt_ThenAccepted()
+        public void PayPassword_SetFromSettingsOrWhenWithdrawalAsksForIt_ThenAccepted()
         {
             var payUser = shop.NewUser();
             var home = Home();
@@ -171,7 +171,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job10_AboutUsFeedbackAndFaq_ShowTheirPages()
+        public void AboutUsFeedbackAndFaq_ShowTheirPages()
         {
             var s = Shop.Screens(shop.Device(Shop.Login(shop.NewUser()) + Setting + "tap 关于我们\nscreen\nback\ntap 意见反馈\nscreen\nback\ntap 常见问题\nscreen"));
 
@@ -182,7 +182,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job11_MyProfile_ShowsTheAccount_AndPullRefreshesIt()
+        public void MyProfile_ShowsTheAccount_AndPullRefreshesIt()
         {
             var phone = shop.NewUser("资料用户");
             var s = Shop.Screens(shop.Device(Shop.Login(phone) + "screen\n" + Setting + "tap 昵称\ntype Name 刷新后\ntap 保存\nback\nscreen\npull\nscreen"));
@@ -196,7 +196,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job12_MemberBenefitsAndCustomerService_EachOpenTheirOwnPage()
+        public void MemberBenefitsAndCustomerService_EachOpenTheirOwnPage()
         {
             var s = Shop.Screens(shop.Device(Shop.Login(shop.NewUser()) + "tap 专属客服\nscreen\nback\ntap BannerMembershipInterestsCommand\nscreen"));
 
@@ -207,7 +207,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job13_Upgrade_OpensTheUpgradeLinkOfTheAccount()
+        public void Upgrade_OpensTheUpgradeLinkOfTheAccount()
         {
             var phone = shop.NewUser();
             var output = shop.Device(Shop.Login(phone) + "tap 升级\nscreen");

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace WelviDor.Tests
 {
-    // Issue 12: shipping addresses (jobs 38-40) and payout accounts (41 Alipay, 42 bank cards), run from the device.
+    // Shipping addresses and payout accounts (Alipay, bank cards), run from the device.
     [Collection("Shop")]
     public class AddressJobsTests
     {
@@ -28,7 +28,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job38_ListShowsTheUsersAddresses_DefaultFirst_PhonesMasked()
+        public void ListShowsTheUsersAddresses_DefaultFirst_PhonesMasked()
         {
             var phone = shop.NewUser();
             shop.As(phone, "Address/Save", new { UserName = "王五", Phone = "13811112222", ThirdCityId = Region("天河区"), DetailedAddress = "体育西路3号", IsDefault = false });
@@ -47,7 +47,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job39_EditSetDefaultAndDelete_ListShownOnce()
+        public void EditSetDefaultAndDelete_ListShownOnce()
         {
             var phone = shop.NewUser();
             shop.As(phone, "Address/Save", new { UserName = "王五", Phone = "13811112222", ThirdCityId = Region("天河区"), DetailedAddress = "体育西路3号", IsDefault = true });
@@ -77,7 +77,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job40_PickProvinceCityDistrict_FromTheCachedRegions()
+        public void PickProvinceCityDistrict_FromTheCachedRegions()
         {
             var phone = shop.NewUser();
 
@@ -111,7 +111,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job41_AlipayAccounts_AddEditDelete()
+        public void AlipayAccounts_AddEditDelete()
         {
             var phone = shop.NewUser();
 
@@ -134,7 +134,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job42_BankCards_AddEditDelete()
+        public void BankCards_AddEditDelete()
         {
             var phone = shop.NewUser();
 

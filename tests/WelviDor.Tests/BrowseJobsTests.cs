@@ -5,7 +5,7 @@ using Xunit;
 
 namespace WelviDor.Tests
 {
-    // Issue 10: browsing, search and product detail (jobs 14-21, 56), run from the device.
+    // Browsing, search and product detail, run from the device.
     [Collection("Shop")]
     public class BrowseJobsTests
     {
@@ -27,7 +27,7 @@ namespace WelviDor.Tests
             Regex.Matches(screen.Substring(screen.IndexOf(list)), @"^\s*\[\d+\] ", RegexOptions.Multiline).Count;
 
         [Fact]
-        public void Job14_HomeTilesAndListsLeadWhereTheirCommandsSay()
+        public void HomeTilesAndListsLeadWhereTheirCommandsSay()
         {
             // 我的订单 needs a logged-in user
             var s = Shop.Screens(shop.Device(Shop.Login(shop.NewUser()) + "tap 首页\n" + string.Join("\n", new[] { "新品认购", "每日补给", "热卖推荐", "我的订单", "示例购物上线新品认购", "| 更多",
@@ -52,7 +52,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job15_PreferredTab_ListsRecommendsAndLoadsMoreToTheEnd()
+        public void PreferredTab_ListsRecommendsAndLoadsMoreToTheEnd()
         {
             var s = Shop.Screens(shop.Device("tap 优选\nscreen\nscroll WelviDorScrollView\nscreen\npull\nscreen\ntap wlayout 2\nscreen"));
 
@@ -66,7 +66,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job16_Categories_SubTypeSearchesItsProducts()
+        public void Categories_SubTypeSearchesItsProducts()
         {
             var s = Shop.Screens(shop.Device("tap 分类\ntap 美妆个护\nscreen\ntap wlayoutBrandDirectSupply 2\nscreen"));
 
@@ -79,7 +79,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job17_Search_KeywordSortsTagsLoadMoreAndCart()
+        public void Search_KeywordSortsTagsLoadMoreAndCart()
         {
             var s = Shop.Screens(shop.Device("tap nav_right_Img\nscreen\nscroll WelviDorScrollView\nscreen\ntap 价格\nscreen\ntap 价格\nscreen\ntap 销量\nscreen\n"
                 + "tap 筛选\nscreen\ntap 食品生鲜\nscreen\ntype EmptyEntry 苹果\ntap SearchKeyCommand\nscreen\ntap CarCommand\nscreen"));
@@ -100,7 +100,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job18_HotSaleBrandAndNewThisWeekLists()
+        public void HotSaleBrandAndNewThisWeekLists()
         {
             var s = Shop.Screens(shop.Device("tap 热卖推荐\nscreen\ntap 价格\nscreen\ntap 筛选\ntap 补水\nscreen\nback\n"
                 + "tap BrandDirectSupplyAllCommand\nscreen\nback\ntap GoodRecommendAllCommand\nscreen\nback\ntap BrandDirectSupplyAllCommand\ntap 筛选\ntap 茶叶\nscreen"));
@@ -119,7 +119,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job19_NewsListAndDetail_ReadCountRises()
+        public void NewsListAndDetail_ReadCountRises()
         {
             var s = Shop.Screens(shop.Device("tap | 更多\nscreen\ntap wlayout 2\nscreen\nback\npull\nscreen"));
 
@@ -131,7 +131,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job20_ProductDetail_ImagesParametersAndComments()
+        public void ProductDetail_ImagesParametersAndComments()
         {
             var phone = shop.NewUser();
             var s = Shop.Screens(shop.Device(Shop.Login(phone) + "tap 首页\ntap wlayoutBrandDirectSupply 1\nscreen\ntap 加入购物车\nscreen\nback\nback\n"
@@ -148,7 +148,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job21_Favourite_TapTogglesIt_ReopeningShowsIt()
+        public void Favourite_TapTogglesIt_ReopeningShowsIt()
         {
             var phone = shop.NewUser();
             var s = Shop.Screens(shop.Device(Shop.Login(phone) + "tap 首页\ntap BannerCommand 1\nscreen\ntap ProductCollectCommand\nscreen\nback\n"
@@ -162,7 +162,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job56_BannersOpenByTargetType()
+        public void BannersOpenByTargetType()
         {
             var s = Shop.Screens(shop.Device("tap BannerCommand 1\nscreen\nback\ntap BannerCommand 2\nscreen\nback\ntap BannerCommand 3\nscreen\nback\n"
                 + "tap 新品认购\ntap HeadImgCommand\nback\nscreen\nback\ntap 优选\ntap HeadImgCommand\nscreen\nback\ntap 首页\ntap BannerCommand 4\nscreen"));

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace WelviDor.Tests
 {
-    // Issue 11: cart, order and payment (jobs 22-37), run from the device; state is set up through the server as the user.
+    // Cart, order and payment, run from the device; state is set up through the server as the user.
     [Collection("Shop")]
     public class OrderJobsTests
     {
@@ -64,7 +64,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job22_ProductOptions_MustBeChosen_AndTheChosenOneIsKept()
+        public void ProductOptions_MustBeChosen_AndTheChosenOneIsKept()
         {
             var phone = shop.NewUser();
             var s = Shop.Screens(shop.Device(Shop.Login(phone) + "tap 首页\ntap 赣南脐橙 5斤装\ntap 加入购物车\ntap 确定\nscreen\ntap 10斤\ntap 确定\nscreen"));
@@ -78,7 +78,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job23_AddToCart_TwoProducts_ShowInTheCart()
+        public void AddToCart_TwoProducts_ShowInTheCart()
         {
             var phone = shop.NewUser();
             var output = shop.Device(Shop.Login(phone) + "tap 首页\ntap 赣南脐橙 5斤装\ntap 加入购物车\ntap 5斤\ntap 确定\nback\n"
@@ -94,7 +94,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job24_ManageCart_CheckQuantitiesSelectAllAndDeleteAfterConfirming()
+        public void ManageCart_CheckQuantitiesSelectAllAndDeleteAfterConfirming()
         {
             var phone = shop.NewUser();
             shop.As(phone, "Cart/Save", new { ProductId = 1, Qty = 1, CartProductParamModel = new[] { new { Name = "规格", Value = "5斤" } } });
@@ -117,7 +117,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job25_CheckOut_TakesTheCheckedItems_NothingCheckedStaysInTheCart()
+        public void CheckOut_TakesTheCheckedItems_NothingCheckedStaysInTheCart()
         {
             var phone = shop.NewUser();
             shop.As(phone, "Cart/Save", new { ProductId = 1, Qty = 1, CartProductParamModel = new[] { new { Name = "规格", Value = "5斤" } } });
@@ -132,7 +132,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job26_BuyNow_GoesToTheOrderForm_WithTheChosenOption()
+        public void BuyNow_GoesToTheOrderForm_WithTheChosenOption()
         {
             var phone = shop.NewUser();
             var s = Shop.Screens(shop.Device(Shop.Login(phone) + "tap 首页\ntap 赣南脐橙 5斤装\ntap 立即购买\nscreen\ntap 10斤\ntap 确定\nscreen\nback\nback\ntap 烟台红富士苹果 12个\ntap 立即购买\nscreen"));
@@ -146,7 +146,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job27_PlaceOrder_NeedsAnAddress_PickOneAndQuantities()
+        public void PlaceOrder_NeedsAnAddress_PickOneAndQuantities()
         {
             var phone = shop.NewUser();
             var first = AddAddress(phone, "张三");
@@ -171,7 +171,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job28_Pay_WeChatAndAlipayComeBackUnpaid_BalanceNeedsTheRightPayPassword()
+        public void Pay_WeChatAndAlipayComeBackUnpaid_BalanceNeedsTheRightPayPassword()
         {
             var phone = Payer();
             var code = NewOrder(phone, Apple(2), Orange());
@@ -204,7 +204,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job29_Subscribe_PaysWithTheScroll_ShowsTheResult_OnlyOncePerDay()
+        public void Subscribe_PaysWithTheScroll_ShowsTheResult_OnlyOncePerDay()
         {
             var phone = Payer();
             var output = shop.Device(Shop.Login(phone) + "tap 首页\ntap 新品认购\ntap 立即认购\ntap 我要认购\nscreen\ntap 提交订单\ntap 卷轴*1\ntap 确认并付款\n"
@@ -223,7 +223,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job30_OrdersByStatus_FromMyPageAndTheTabs()
+        public void OrdersByStatus_FromMyPageAndTheTabs()
         {
             var phone = shop.NewUser();
             var cancelled = NewOrder(phone, Apple());
@@ -240,7 +240,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job31_Cancel_FromTheListAndFromTheDetail()
+        public void Cancel_FromTheListAndFromTheDetail()
         {
             var phone = shop.NewUser();
             var first = NewOrder(phone, Apple());
@@ -258,7 +258,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job32_ConfirmReceipt_OnceShipped()
+        public void ConfirmReceipt_OnceShipped()
         {
             var phone = Payer();
             var code = NewOrder(phone, Apple());
@@ -274,7 +274,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job33_PayAPendingOrder_FromItsDetail_BackToTheOrder()
+        public void PayAPendingOrder_FromItsDetail_BackToTheOrder()
         {
             var phone = Payer();
             var code = NewOrder(phone, Orange(2));
@@ -288,7 +288,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job34_OrderDetail_ShowsItemsAddressAndTotals()
+        public void OrderDetail_ShowsItemsAddressAndTotals()
         {
             var phone = shop.NewUser();
             var code = NewOrder(phone, Apple(2), Orange());
@@ -306,7 +306,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job35_SubscriptionOrders_ByResult()
+        public void SubscriptionOrders_ByResult()
         {
             var phone = Payer();
             var code = NewChipOrder(phone);
@@ -323,7 +323,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job36_Review_TextAndPhoto_ThenViewIt()
+        public void Review_TextAndPhoto_ThenViewIt()
         {
             var phone = Payer();
             var code = NewChipOrder(phone);
@@ -348,7 +348,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job37_OrderAgain_BackToTheHomeTab()
+        public void OrderAgain_BackToTheHomeTab()
         {
             var phone = shop.NewUser();
             var code = NewOrder(phone, Apple());

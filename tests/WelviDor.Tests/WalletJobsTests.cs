@@ -33,7 +33,7 @@ namespace WelviDor.Tests
         public void Dispose() => Shop.Dispose();
     }
 
-    // Issue 13: wallet (jobs 43-47), team, invite and red packets (48-53), messages (54-55), run from the device.
+    // Wallet, team, invite and red packets, messages, run from the device.
     [Collection("Shop")]
     public class WalletJobsTests : IClassFixture<WalletShop>
     {
@@ -88,7 +88,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job43_WalletShowsTheBalance_TheRegistrationRedPacket()
+        public void WalletShowsTheBalance_TheRegistrationRedPacket()
         {
             var phone = shop.NewUser();
 
@@ -104,7 +104,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job44_Commissions_EachKindListsOnlyItsOwn()
+        public void Commissions_EachKindListsOnlyItsOwn()
         {
             wallet.PayPassword(wallet.Buyer);
             wallet.PayPassword(wallet.ChipBuyer);
@@ -128,7 +128,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job45_BalanceHistory_ListsEveryMovementNewestFirst()
+        public void BalanceHistory_ListsEveryMovementNewestFirst()
         {
             var phone = shop.NewUser();
             var packet = (decimal)shop.As(phone, "RedPacket/Save", new { RedPacketType = 1 })["Data"];
@@ -142,7 +142,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job46_47_Withdraw_ToTheChosenAlipayAccountAndBankCard_RecordsListBoth()
+        public void Withdraw_ToTheChosenAlipayAccountAndBankCard_RecordsListBoth()
         {
             var s = wallet.Shop;
             s.As(wallet.Saver, "Alipay/Save", new { AlipayCode = "saver@mail.example.com", UserName = "王大" });
@@ -169,7 +169,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job46_ManageLink_OpensTheAccounts_TheTappedOneIsChosen()
+        public void ManageLink_OpensTheAccounts_TheTappedOneIsChosen()
         {
             var phone = shop.NewUser();
             shop.As(phone, "Alipay/Save", new { AlipayCode = "link@mail.example.com", UserName = "王二" });
@@ -185,7 +185,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job46_WithdrawRules_MultipleOfTen_WithinBalance_PayPassword_Account_Hours()
+        public void WithdrawRules_MultipleOfTen_WithinBalance_PayPassword_Account_Hours()
         {
             var s = wallet.Shop;
             s.As(wallet.Refused, "AccountBank/Save", new { BankCode = "6222020200112233445", BankName = "工商银行", UserName = "李四" });
@@ -208,7 +208,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job48_MyTeam_ByDayWeekMonthYear()
+        public void MyTeam_ByDayWeekMonthYear()
         {
             var team = Team();
 
@@ -228,7 +228,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job49_TeamMembersOfEachLevel()
+        public void TeamMembersOfEachLevel()
         {
             var team = Team();
 
@@ -249,7 +249,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job50_InviteFriends_CopyTheLink_SharePosterToWeChatMomentsAndQQ()
+        public void InviteFriends_CopyTheLink_SharePosterToWeChatMomentsAndQQ()
         {
             var phone = shop.NewUser("邀请人");
             var id = Id(shop, phone);
@@ -270,7 +270,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job51_DailySignInRedPacket_OpensOnceADay()
+        public void DailySignInRedPacket_OpensOnceADay()
         {
             var phone = shop.NewUser();
 
@@ -289,7 +289,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job52_ReferralRedPackets_OnePerFriend_OpenedOnce()
+        public void ReferralRedPackets_OnePerFriend_OpenedOnce()
         {
             var inviter = shop.NewUser("邀请人");
             shop.NewUser("好友甲", Id(shop, inviter));
@@ -309,7 +309,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job53_RedPacketHistoryAndRules()
+        public void RedPacketHistoryAndRules()
         {
             var phone = shop.NewUser("邀请人");
             var friend = Id(shop, shop.NewUser("好友", Id(shop, phone)));
@@ -332,7 +332,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job54_MessageCentre_LeadsToNoticesAndCommissions()
+        public void MessageCentre_LeadsToNoticesAndCommissions()
         {
             var phone = shop.NewUser();
 
@@ -347,7 +347,7 @@ namespace WelviDor.Tests
         }
 
         [Fact]
-        public void Job55_SystemNotifications_TapMarksOneRead()
+        public void SystemNotifications_TapMarksOneRead()
         {
             var phone = shop.NewUser("老王");
             var friend = shop.NewUser("好友", Id(shop, phone));
