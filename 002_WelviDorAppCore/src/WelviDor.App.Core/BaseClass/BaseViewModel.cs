@@ -267,10 +267,7 @@ namespace WelviDor.App.CoreBase
                 {
                     if (ex.InnerException.Message != null && ex.InnerException.Message.IndexOf("401") > 0 || ex.InnerException.Message.IndexOf("Unauthorized") > 0)
                     {
-                        var resutlt = new ServiceResult<T> { Code = "401" };
-                        resutlt.Message = new List<string> { "权限不足或权限已失效" };
-                        client = resutlt;
-                        return resutlt;
+                        return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
                     client = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
                 }
@@ -278,10 +275,7 @@ namespace WelviDor.App.CoreBase
                 {
                     if (ex.Message != null && (ex.Message.IndexOf("401") > 0 || ex.Message.IndexOf("Unauthorized") > 0))
                     {
-                        var resutlt = new ServiceResult<T> { Code = "401" };
-                        resutlt.Message = new List<string> { "权限不足或权限已失效" };
-                        client = resutlt;
-                        return resutlt;
+                        return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
                     client = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
                 }
@@ -322,10 +316,7 @@ namespace WelviDor.App.CoreBase
                 {
                     if (ex.InnerException.Message != null && ex.InnerException.Message.IndexOf("401") > 0 || ex.InnerException.Message.IndexOf("Unauthorized") > 0)
                     {
-                        var resutlt = new ServiceResult<T> { Code = "401" };
-                        resutlt.Message = new List<string> { "权限不足或权限已失效" };
-                        client = resutlt;
-                        return resutlt;
+                        return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
                     client = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
                 }
@@ -333,10 +324,7 @@ namespace WelviDor.App.CoreBase
                 {
                     if (ex.Message != null && (ex.Message.IndexOf("401") > 0 || ex.Message.IndexOf("Unauthorized") > 0))
                     {
-                        var resutlt = new ServiceResult<T> { Code = "401" };
-                        resutlt.Message = new List<string> { "权限不足或权限已失效" };
-                        client = resutlt;
-                        return resutlt;
+                        return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
                     client = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
                 }
@@ -375,10 +363,7 @@ namespace WelviDor.App.CoreBase
                 {
                     if (ex.InnerException.Message != null && ex.InnerException.Message.IndexOf("401") > 0)
                     {
-                        var resutlt = new ServiceResult<T> { Code = "401" };
-                        resutlt.Message = new List<string> { "权限不足或权限已失效" };
-                        client = resutlt;
-                        return resutlt;
+                        return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
                     client = new ServiceResult<T> { Code = "500", Message = new List<string> { ex.InnerException.Message ?? "网络异常" } };
                 }
@@ -386,10 +371,7 @@ namespace WelviDor.App.CoreBase
                 {
                     if (ex.Message != null && (ex.Message.IndexOf("401") > 0 || ex.Message.IndexOf("Unauthorized") > 0))
                     {
-                        var resutlt = new ServiceResult<T> { Code = "401" };
-                        resutlt.Message = new List<string> { "权限不足或权限已失效" };
-                        client = resutlt;
-                        return resutlt;
+                        return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
                     client = new ServiceResult<T> { Code = "500", Message = new List<string> { ex.Message ?? "网络异常" } };
                 }
