@@ -60,7 +60,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         //页面关闭
         public override void OnNavigatedFrom(INavigationParameters parameters)
         {
-            if (((Application)WelviDorApp.Current).MainPage is NavigationPage page)
+            if (WelviDorApp.Current.MainPage is NavigationPage page)
             {
                 page.BarBackgroundColor = Color.White;
             }

@@ -133,7 +133,6 @@ namespace WelviDor.App.CoreUI.ViewModels
             }
 
             string requestUrl = $"{apiUrl}/Account/Login";
-            ApiAgent<ServiceResult<SSCustomer>> apiAgent = new ApiAgent<ServiceResult<SSCustomer>>();
             ApiPostAsync<SSCustomer>(requestUrl, new LoginPost { Name = UserName, Password = Password }, async (postResult) =>
             {
 

@@ -67,7 +67,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                         {
                             RedPacketType = OpenRedPacket.RedPacketType,
                         };
-                        var s = await _navigationService.NavigateAsync($"RedPacketDetailPage", new NavigationParameters { { "Data", data } });
+                        await _navigationService.NavigateAsync($"RedPacketDetailPage", new NavigationParameters { { "Data", data } });
                     }));
             }
         }
@@ -110,7 +110,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                 Amount = postResult.Data,
                                 RedPacketType = RedPacketType.Login
                             };
-                            var s = await _navigationService.NavigateAsync($"OpenedRedPacketPage", new NavigationParameters { { "Data", data } });
+                            await _navigationService.NavigateAsync($"OpenedRedPacketPage", new NavigationParameters { { "Data", data } });
                         }
                         else
                         {

@@ -102,7 +102,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                             RedPacketType = OpenedRedPacket.RedPacketType,
                             Amount = this.TotalAmount
                         };
-                        var s = await _navigationService.NavigateAsync($"RedPacketDetailPage", new NavigationParameters { { "Data", data } });
+                        await _navigationService.NavigateAsync($"RedPacketDetailPage", new NavigationParameters { { "Data", data } });
                     }));
             }
         }

@@ -334,7 +334,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                         StatusDesc = item.Order.IsChipSuccess ? SetOrderStatus(item.Order.TradeStatus) : item.Order.PayStatus == PayStatus.UnRequest ? "正在退款" : item.Order.PayStatus == PayStatus.RequestSuccessed ? "已全额退款" : "正在退款",
                                         IsVisibleStatus = item.Order.IsChipSuccess,
                                         IsVisibleLookCommand = (item.Order.IsChipSuccess && item.Order.TradeStatus == OrderTradeStatus.HadReceive) ? true : false,
-                                        ChipProgress = i.ChipDetail.ChipCount == 0 ? 0.0 : (double)i.ChipDetail.ChipSuccessCount / (double)i.ChipDetail.ChipCount,
+                                        ChipProgress = i.ChipDetail.ChipCount == 0 ? 0.0 : (double)i.ChipDetail.ChipSuccessCount / i.ChipDetail.ChipCount,
                                         ChipRatio = i.ChipDetail.ChipCount == 0 ? 0 : (int)(i.ChipDetail.ChipSuccessCount * 100 / i.ChipDetail.ChipCount),
                                         LookCommentCommand = new Command<OrderChipItemModel>(async (model) =>
                                         {
@@ -390,7 +390,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                     StatusDesc = item.Order.IsChipSuccess ? SetOrderStatus(item.Order.TradeStatus) : item.Order.PayStatus == PayStatus.UnRequest ? "正在退款" : item.Order.PayStatus == PayStatus.RequestSuccessed ? "已全额退款" : "正在退款",
                                     IsVisibleStatus = item.Order.IsChipSuccess,
                                     IsVisibleLookCommand  = (item.Order.IsChipSuccess && item.Order.TradeStatus == OrderTradeStatus.HadReceive) ? true : false,
-                                    ChipProgress = i.ChipDetail.ChipCount == 0 ? 0.0 : (double)i.ChipDetail.ChipSuccessCount / (double)i.ChipDetail.ChipCount,
+                                    ChipProgress = i.ChipDetail.ChipCount == 0 ? 0.0 : (double)i.ChipDetail.ChipSuccessCount / i.ChipDetail.ChipCount,
                                     ChipRatio = i.ChipDetail.ChipCount == 0 ? 0 : (int)(i.ChipDetail.ChipSuccessCount * 100 / i.ChipDetail.ChipCount),
                                     LookCommentCommand = new Command<OrderChipItemModel>(async (model) =>
                                     {

@@ -220,14 +220,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         {
             if (selectedItem.Order.OrderId > 0)
             {
-                OrderModel xx = new OrderModel
-                {
-                    ItemCount = selectedItem.ItemCount,
-                    ItemList=selectedItem.ItemList,
-                    Order = selectedItem.Order,
-                    OrderAddress = selectedItem.OrderAddress
-                };
-                _navigationService.NavigateAsync("OrderInfoPage", new NavigationParameters { { "Data",xx.Order.OrderId} });
+                _navigationService.NavigateAsync("OrderInfoPage", new NavigationParameters { { "Data",selectedItem.Order.OrderId} });
             }
         }
 

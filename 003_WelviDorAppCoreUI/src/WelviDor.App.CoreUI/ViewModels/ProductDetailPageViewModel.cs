@@ -473,7 +473,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                 {
                                     Detail = model,
                                     ChipTarget = ProductData.Price * model.ChipCount,
-                                    ChipProgress = model.ChipCount == 0 ? 0 : (double)model.ChipSuccessCount / (double)model.ChipCount,
+                                    ChipProgress = model.ChipCount == 0 ? 0 : (double)model.ChipSuccessCount / model.ChipCount,
                                     ChipRatio = model.ChipCount == 0 ? 0 : (model.ChipSuccessCount * 100) / model.ChipCount
                                 };
                                 if (ChipDetail.Detail.EndDate <= DateTime.Now)

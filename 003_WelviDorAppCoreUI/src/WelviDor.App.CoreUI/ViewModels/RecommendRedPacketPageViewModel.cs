@@ -67,7 +67,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                         {
                             RedPacketType = RedPacketType.Recommend,
                         };
-                        var s = await _navigationService.NavigateAsync($"RedPacketDetailPage", new NavigationParameters { { "Data", data } });
+                        await _navigationService.NavigateAsync($"RedPacketDetailPage", new NavigationParameters { { "Data", data } });
                     }));
             }
         }
@@ -109,7 +109,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                 AccountId = item.AccountId,
                                 RedPacketType = RedPacketType.Recommend,
                             };
-                            var s = await _navigationService.NavigateAsync($"OpenRedPacketPage", new NavigationParameters { { "Data", data } });
+                            await _navigationService.NavigateAsync($"OpenRedPacketPage", new NavigationParameters { { "Data", data } });
                         }
                     }));
             }

@@ -66,7 +66,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                         await GetBannerAsync("BannerRedPackRule");
                         if (Banner != null && Banner.BannerId > 0 && !string.IsNullOrEmpty(Banner.Content))
                         {
-                            var s = await _navigationService.NavigateAsync($"BannerContentPage", new NavigationParameters { { "Data", Banner } });
+                            await _navigationService.NavigateAsync($"BannerContentPage", new NavigationParameters { { "Data", Banner } });
                         }
                     }));
             }
@@ -111,7 +111,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                     RedPacketType = RedPacketType.Login,
                     Amount = profileResult.Data,
                 };
-                var s = await _navigationService.NavigateAsync($"OpenedRedPacketPage", new NavigationParameters { { "Data", signInData } });
+                await _navigationService.NavigateAsync($"OpenedRedPacketPage", new NavigationParameters { { "Data", signInData } });
             }
             else//未领取
             {
@@ -119,7 +119,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                 {
                     RedPacketType = RedPacketType.Login,
                 };
-                var s = await _navigationService.NavigateAsync($"OpenRedPacketPage", new NavigationParameters { { "Data", data } });
+                await _navigationService.NavigateAsync($"OpenRedPacketPage", new NavigationParameters { { "Data", data } });
             }
         }
     }

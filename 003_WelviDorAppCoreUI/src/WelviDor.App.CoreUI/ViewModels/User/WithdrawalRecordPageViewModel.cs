@@ -150,7 +150,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                                     UserName=i.UserName,
                                     WithdrawalId=i.WithdrawalId,
                                     WithdrawalType=i.WithdrawalType,
-                                    CreateDate=((InfoBase)i).CreateDate
+                                    CreateDate=i.CreateDate
                                 });
                             });
                             dataList = data;
