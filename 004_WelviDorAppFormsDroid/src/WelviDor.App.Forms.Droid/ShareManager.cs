@@ -68,7 +68,7 @@ namespace WelviDor.App.Forms.Droid
         void InitPermission()
         {
             Activity activity = CrossCurrentActivity.Current.Activity;
-            if ((int)Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 String[] mPermissionList =new String[]{Android.Manifest.Permission.WriteExternalStorage,Android.Manifest.Permission.ReadExternalStorage, 
                 Android.Manifest.Permission.AccessFineLocation,Android.Manifest.Permission.CallPhone,Android.Manifest.Permission.ReadCallLog,Android.Manifest.Permission.ReadPhoneState,

@@ -81,7 +81,7 @@ namespace WelviDor.Data.Model
                 var pushCount = 0;
                 if (ChildList != null && ChildList.Count > 0)
                 {
-                    pushCount = ChildList.Where(i => i.CurrnetLevel > 0).Count();
+                    pushCount = ChildList.Where(i => i.CurrnetLevel > AccountLevel.Guest).Count();
                     if (PushUserCount != pushCount)
                     {
                         PushUserCount = pushCount;

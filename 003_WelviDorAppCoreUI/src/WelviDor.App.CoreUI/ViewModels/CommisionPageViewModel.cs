@@ -80,12 +80,11 @@ namespace WelviDor.App.CoreUI.ViewModels
                     _userDialogs.ShowLoading("正在加载");
                     var statusId = parameters["Data"].ToInt(0);
                     OrderStatuss = statusId;
-                    if (statusId == 1)
+                    if (statusId == (int)AmountType.ChipCommission)
                         Title = "认购佣金";
                     try
                     {
-                        var orderType = parameters["Data"].ToInt(0);
-                        await SearchCommisionAsync(_searchKey, _page, _sorts, false, orderType);
+                        await SearchCommisionAsync(_searchKey, _page, _sorts, false, statusId);
                     }
                     catch(Exception)
                     {
