@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using Newtonsoft.Json.Linq;
+using WelviDor.Data.Model;
 using Xunit;
 
 namespace WelviDor.Tests
@@ -29,10 +30,10 @@ namespace WelviDor.Tests
         static object Apple(int qty = 1) => new { ProductId = 2, Qty = qty };
 
         string NewOrder(string phone, params object[] products) =>
-            (string)shop.As(phone, "Booking/CreateOrder", new { Type = 0, AddressId = AddAddress(phone), ProductList = products })["Data"];
+            (string)shop.As(phone, "Booking/CreateOrder", new { Type = OrderType.Product, AddressId = AddAddress(phone), ProductList = products })["Data"];
 
         string NewChipOrder(string phone) =>
-            (string)shop.As(phone, "Booking/CreateOrder", new { Type = 1, AddressId = AddAddress(phone), ProductList = new[] { new { ProductId = 8, ChipDetailId = 1, Qty = 1 } } })["Data"];
+            (string)shop.As(phone, "Booking/CreateOrder", new { Type = OrderType.Chip, AddressId = AddAddress(phone), ProductList = new[] { new { ProductId = 8, ChipDetailId = 1, Qty = 1 } } })["Data"];
 
         JToken Order(string phone, string code) => shop.As(phone, "Order/GetOrderInfo", new { OrderCode = code })["Data"];
 
@@ -164,7 +165,7 @@ namespace WelviDor.Tests
             Assert.Contains("\"¥169.80\"", s[2]); // orange x2, apple x2
             Assert.Contains("PayPage \"立即支付\"", s[3]);
             Assert.Contains("\"￥169.80\"", s[3]);
-            var order = shop.As(phone, "Order/Order", new { TradeStatus = 10 })["Data"].Single();
+            var order = shop.As(phone, "Order/Order", new { TradeStatus = OrderTradeStatus.PrePay })["Data"].Single();
             Assert.Equal("李四", (string)order["OrderAddress"]["UserName"]);
             Assert.Equal(4, order["ItemList"].Sum(i => (int)i["Qty"]));
             Assert.Empty(shop.As(phone, "Cart/Get")["Data"]["GoodsList"]);

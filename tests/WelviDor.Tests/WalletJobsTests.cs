@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
+using WelviDor.Data.Model;
 using Xunit;
 
 namespace WelviDor.Tests
@@ -131,7 +132,7 @@ namespace WelviDor.Tests
         public void BalanceHistory_ListsEveryMovementNewestFirst()
         {
             var phone = shop.NewUser();
-            var packet = (decimal)shop.As(phone, "RedPacket/Save", new { RedPacketType = 1 })["Data"];
+            var packet = (decimal)shop.As(phone, "RedPacket/Save", new { RedPacketType = RedPacketType.SignRedPacket })["Data"];
 
             var page = Screen(shop.Device(Shop.Login(phone) + "tap 我的钱包\ntap 余额明细\nscreen"), 0);
 
@@ -313,8 +314,8 @@ namespace WelviDor.Tests
         {
             var phone = shop.NewUser("邀请人");
             var friend = Id(shop, shop.NewUser("好友", Id(shop, phone)));
-            var recommend = (decimal)shop.As(phone, "RedPacket/Save", new { AccountId = friend, RedPacketType = 2 })["Data"];
-            var sign = (decimal)shop.As(phone, "RedPacket/Save", new { RedPacketType = 1 })["Data"];
+            var recommend = (decimal)shop.As(phone, "RedPacket/Save", new { AccountId = friend, RedPacketType = RedPacketType.RecommendRedPacket })["Data"];
+            var sign = (decimal)shop.As(phone, "RedPacket/Save", new { RedPacketType = RedPacketType.SignRedPacket })["Data"];
 
             var output = shop.Device(Shop.Login(phone) + "tap 首页\ntap 每日补给\ntap 规则说明\nscreen\nback\ntap RecommendRedPacketCommand\ntap 查看明细\nscreen\n"
                 + "back\nback\ntap SignInRedPackCommand\ntap 查看奖励明细\nscreen");
