@@ -243,7 +243,7 @@ namespace WelviDor.App.CoreBase
         /// <returns></returns>
         public ServiceResult<T> ApiGet<T>(string url)
         {
-            ServiceResult<T> client = null;
+            ServiceResult<T> result = null;
             try
             {
                 ApiAgent<ServiceResult<T>> api;
@@ -256,9 +256,9 @@ namespace WelviDor.App.CoreBase
                 {
                     api = new ApiAgent<ServiceResult<T>>();
                 }
-                client = api.GetByJson(url);
-                if (client == null)
-                    client = new ServiceResult<T>();
+                result = api.GetByJson(url);
+                if (result == null)
+                    result = new ServiceResult<T>();
             }
             catch (Exception ex)
             {
@@ -269,7 +269,7 @@ namespace WelviDor.App.CoreBase
                     {
                         return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
-                    client = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
+                    result = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
                 }
                 else
                 {
@@ -277,10 +277,10 @@ namespace WelviDor.App.CoreBase
                     {
                         return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
-                    client = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
+                    result = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
                 }
             }
-            return client;
+            return result;
         }
 
         /// <summary>
@@ -291,7 +291,7 @@ namespace WelviDor.App.CoreBase
         /// <returns></returns>
         public ServiceResult<T> ApiPost<T>(string url, QueryBase query)
         {
-            ServiceResult<T> client = null;
+            ServiceResult<T> result = null;
             try
             {
                 ApiAgent<ServiceResult<T>> api;
@@ -304,10 +304,10 @@ namespace WelviDor.App.CoreBase
                 {
                     api = new ApiAgent<ServiceResult<T>>();
                 }
-                client = api.PostByJson(url, query);
-                if (client == null)
-                    client = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
-                return client;
+                result = api.PostByJson(url, query);
+                if (result == null)
+                    result = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
+                return result;
             }
             catch (Exception ex)
             {
@@ -318,7 +318,7 @@ namespace WelviDor.App.CoreBase
                     {
                         return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
-                    client = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
+                    result = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
                 }
                 else
                 {
@@ -326,15 +326,15 @@ namespace WelviDor.App.CoreBase
                     {
                         return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
-                    client = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
+                    result = new ServiceResult<T> { Code = "500", Message = new List<string> { "请检查网络连接后重试" } };
                 }
             }
-            return client;
+            return result;
         }
 
         public ServiceResult<T> ApiHttpContentPost<T>(string url, HttpContent content)
         {
-            ServiceResult<T> client = null;
+            ServiceResult<T> result = null;
             try
             {
                 ApiAgent<ServiceResult<T>> api;
@@ -347,14 +347,14 @@ namespace WelviDor.App.CoreBase
                 {
                     api = new ApiAgent<ServiceResult<T>>();
                 }
-                var result = api.HttpContentPost(url, content);
-                string resultContent = result.Content.ReadAsStringAsync().Result;
+                var response = api.HttpContentPost(url, content);
+                string resultContent = response.Content.ReadAsStringAsync().Result;
                 if (resultContent != null)
                 {
-                    client = JsonConvert.DeserializeObject<ServiceResult<T>>(resultContent);
+                    result = JsonConvert.DeserializeObject<ServiceResult<T>>(resultContent);
                 }
 
-                return client;
+                return result;
             }
             catch (Exception ex)
             {
@@ -365,7 +365,7 @@ namespace WelviDor.App.CoreBase
                     {
                         return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
-                    client = new ServiceResult<T> { Code = "500", Message = new List<string> { ex.InnerException.Message ?? "网络异常" } };
+                    result = new ServiceResult<T> { Code = "500", Message = new List<string> { ex.InnerException.Message ?? "网络异常" } };
                 }
                 else
                 {
@@ -373,10 +373,10 @@ namespace WelviDor.App.CoreBase
                     {
                         return new ServiceResult<T> { Code = "401", Message = new List<string> { "权限不足或权限已失效" } };
                     }
-                    client = new ServiceResult<T> { Code = "500", Message = new List<string> { ex.Message ?? "网络异常" } };
+                    result = new ServiceResult<T> { Code = "500", Message = new List<string> { ex.Message ?? "网络异常" } };
                 }
             }
-            return client;
+            return result;
         }
 
         private SSToken GetToken()
