@@ -57,7 +57,7 @@ namespace WelviDor.App.CoreUI.ViewModels
         public ObservableCollection<ProductCommentDataModel> ProductCommentList { set { SetProperty(ref _productCommentList, value); } get { return _productCommentList; } }
         public string CollectSource { set { SetProperty(ref _collectSource, value); } get { return _collectSource; } }
         public bool Status { set { SetProperty(ref _status, value); } get { return _status; } }
-        bool IsExitParam { get; set; }
+        bool IsExistParam { get; set; }
         bool IsCart { get; set; }
         public ObservableCollection<ProductParamModel> ProductParamList { set { SetProperty(ref _productParamList, value); } get { return _productParamList; } }
         public string ProductParamImge { set { SetProperty(ref _productParamImge, value); } get { return _productParamImge; } }
@@ -185,7 +185,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                {
                    if (UserInfo != null && UserInfo.AccountId > 0)
                    {
-                       if (IsExitParam)
+                       if (IsExistParam)
                        {
                            await _navigationService.NavigateAsync("ParamPopupView", new NavigationParameters { { "ProductDetailModel", productDetailModel } });
                            IsCart = true;
@@ -203,7 +203,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                }));
         public async void AddCart()
         {
-            if (IsExitParam)
+            if (IsExistParam)
             {
                 if (cartProductParamList == null || cartProductParamList.Count <= 0)
                 {
@@ -238,7 +238,7 @@ namespace WelviDor.App.CoreUI.ViewModels
                    if (UserInfo != null && UserInfo.AccountId > 0)
                    {
                        IsCart = false;
-                       if (IsExitParam)
+                       if (IsExistParam)
                        {
                            await _navigationService.NavigateAsync("ParamPopupView", new NavigationParameters { { "ProductDetailModel", productDetailModel } });
                        }
@@ -255,7 +255,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public async void ToBuy()
         {
-            if (IsExitParam)
+            if (IsExistParam)
             {
                 if (cartProductParamList == null || cartProductParamList.Count <= 0)
                 {
@@ -326,7 +326,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                        if (postResult_ProductChip_IsChipQualification != null && postResult_ProductChip_IsChipQualification.Code == "0")
                        {
-                           if (IsExitParam)
+                           if (IsExistParam)
                            {
                                await _navigationService.NavigateAsync("ParamPopupView", new NavigationParameters { { "ProductDetailModel", productDetailModel } });
                                IsCart = false;
@@ -371,7 +371,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
         public async void ToChip()
         {
-            if (IsExitParam)
+            if (IsExistParam)
             {
                 if (cartProductParamList == null || cartProductParamList.Count <= 0)
                 {
@@ -430,7 +430,7 @@ namespace WelviDor.App.CoreUI.ViewModels
 
                             if (productDetailModel.ProductParamItem != null && productDetailModel.ProductParamItem.Count > 0)
                             {
-                                IsExitParam = true;
+                                IsExistParam = true;
                             }
                             postResult.Data.ProductAttachment.ForEach(i =>
                             {
