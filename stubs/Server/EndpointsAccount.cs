@@ -134,7 +134,7 @@ namespace WelviDor.Server
                 string.IsNullOrEmpty(r.User.PayPassword) ? Fail("请先设置支付密码", 0, "-3") : Ok(1));
             api.Map("Account/CheckPayPassword", true, r =>
             {
-                var (code, msg) = s.CheckPayPassword(r.User, r.Q("payPassword"));
+                var (code, msg) = s.CheckPayPassword(r.User, r.Get<AccountCheckPayPasswordPost>().PayPassword);
                 return code == "0" ? Ok(1) : Fail(msg, 0, code);
             });
             api.Map("Account/UpdatePayPassword", true, r =>

@@ -39,7 +39,7 @@ namespace WelviDor.Tests
 
         void Pay(string phone, string code, string how = "CommisionPay")
         {
-            Assert.Equal("0", (string)shop.As(phone, "Account/CheckPayPassword?payPassword=123456")["Code"]);
+            Assert.Equal("0", (string)shop.As(phone, "Account/CheckPayPassword", new { PayPassword = "123456" })["Code"]);
             Assert.Equal("0", (string)shop.As(phone, $"Pay/{how}?code={code}")["Code"]);
         }
 

@@ -75,7 +75,7 @@ namespace WelviDor.Tests
             var address = (int)s.As(phone, "Address/Save", new { UserName = "收货人", Phone = phone, ThirdCityId = 1, DetailedAddress = "天河路1号" })["Data"];
             var item = chip ? (object)new { ProductId = 8, Qty = 1, ChipDetailId = 1 } : new { ProductId = 2, Qty = 2 };
             var code = (string)s.As(phone, "Booking/CreateOrder", new { AddressId = address, Type = chip ? 1 : 0, ProductList = new[] { item } })["Data"];
-            Assert.Equal("0", (string)s.As(phone, "Account/CheckPayPassword?payPassword=123456")["Code"]);
+            Assert.Equal("0", (string)s.As(phone, "Account/CheckPayPassword", new { PayPassword = "123456" })["Code"]);
             Assert.Equal("0", (string)s.As(phone, "Pay/CommisionPay?code=" + code)["Code"]);
         }
 

@@ -63,9 +63,9 @@ namespace WelviDor.App.CoreUI.ViewModels
                         {
                             ServiceResult<int> result = null;
 
-                            var api = $"{apiUrl}/Account/CheckPayPassword?payPassword=" + Uri.EscapeDataString(this.PayPassword ?? string.Empty);
+                            var api = $"{apiUrl}/Account/CheckPayPassword";
 
-                            result = await ApiGetAsync<int>(api);
+                            result = await ApiPostAsync<int>(api, new AccountCheckPayPasswordPost { PayPassword = this.PayPassword ?? string.Empty });
 
                             if (result == null)
                             {
