@@ -103,7 +103,7 @@ namespace WelviDor.Tests
         public void HotSaleBrandAndNewThisWeekLists()
         {
             var s = Shop.Screens(shop.Device("tap 热卖推荐\nscreen\ntap 价格\nscreen\ntap 筛选\ntap 补水\nscreen\nback\n"
-                + "tap BrandDirectSupplyAllCommand\nscreen\nback\ntap GoodRecommendAllCommand\nscreen\nback\ntap BrandDirectSupplyAllCommand\ntap 筛选\ntap 茶叶\nscreen"));
+                + "tap BrandDirectSupplyAllCommand\nscreen\nback\ntap GoodRecommendAllCommand\nscreen\ntap 筛选\ntap 橙子\ntap 价格\nscreen\nback\ntap BrandDirectSupplyAllCommand\ntap 筛选\ntap 茶叶\nscreen"));
 
             Assert.Equal(4, Items(s[0], "#wlayout"));
             InOrder(s[1], "热卖脐橙", "热卖苹果", "热卖洗护", "热卖面膜");
@@ -114,8 +114,10 @@ namespace WelviDor.Tests
             Assert.Contains("NewThisWeekPage", s[4]);
             Assert.Equal(5, Items(s[4], "#wlayout"));
             Assert.DoesNotContain("烟台红富士苹果", s[4]);
-            Assert.Contains("ProductBrandPage", s[5]);
-            Assert.Equal(0, Items(s[5], "#wlayout"));
+            Assert.Equal(1, Items(s[5], "#wlayout")); // sorting keeps the keyword picked
+            Assert.Contains("\"赣南脐橙 5斤装\"", s[5]);
+            Assert.Contains("ProductBrandPage", s[6]);
+            Assert.Equal(0, Items(s[6], "#wlayout"));
         }
 
         [Fact]

@@ -289,7 +289,6 @@ namespace WelviDor.App.CoreUI.ViewModels
             IsSortSale = false;
             IsSortKey = false;
 
-            _searchKey = string.Empty;
             _page.Page = 1;
             _sorts = null;
         }
