@@ -77,6 +77,12 @@ namespace Prism.Navigation
     {
     }
 
+    /// <summary>Told when its page leaves the app's pages for good (popped, or gone back past).</summary>
+    public interface IDestructible
+    {
+        void Destroy();
+    }
+
     public interface INavigationResult
     {
         bool Success { get; }
@@ -241,6 +247,7 @@ namespace Prism.Navigation
                     await host.PopAsync();
                 Invoke<INavigatedAware>(popped, a => a.OnNavigatedFrom(parameters));
                 Invoke<INavigatedAware>(revealed, a => a.OnNavigatedTo(parameters));
+                Invoke<IDestructible>(popped, d => d.Destroy());
                 return true;
             }
             var modal = Application.Current.MainPage.Navigation.ModalStack;
@@ -253,6 +260,7 @@ namespace Prism.Navigation
                     await Application.Current.MainPage.Navigation.PopModalAsync();
                 Invoke<INavigatedAware>(popped, a => a.OnNavigatedFrom(parameters));
                 Invoke<INavigatedAware>(revealed, a => a.OnNavigatedTo(parameters));
+                Invoke<IDestructible>(popped, d => d.Destroy());
                 return true;
             }
             return false;
@@ -269,7 +277,10 @@ namespace Prism.Navigation
             using (Quiet())
                 await host.PopToRootAsync();
             for (var i = pages.Count - 1; i > 0; i--)
+            {
                 Invoke<INavigatedAware>(pages[i], a => a.OnNavigatedFrom(parameters));
+                Invoke<IDestructible>(pages[i], d => d.Destroy());
+            }
             Invoke<INavigatedAware>(root, a => a.OnNavigatedTo(parameters));
             return true;
         }
@@ -389,6 +400,7 @@ namespace Prism.Navigation
                 var parameters = new NavigationParameters();
                 Invoke<INavigatedAware>(e.Page, a => a.OnNavigatedFrom(parameters));
                 Invoke<INavigatedAware>(navigation.CurrentPage, a => a.OnNavigatedTo(parameters));
+                Invoke<IDestructible>(e.Page, d => d.Destroy());
             };
         }
     }

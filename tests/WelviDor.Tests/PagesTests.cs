@@ -84,5 +84,24 @@ namespace WelviDor.Tests
             }
             Assert.True(failures.Count == 0, string.Join(Environment.NewLine, failures));
         }
+
+        [Fact]
+        public void LeavingProductDetailOrPayPage_StopsItsTimer()
+        {
+            var app = Start();
+            Assert.True(Xamarin.Forms.Internals.Dispatcher.RunUntil(
+                () => (app.MainPage as NavigationPage)?.CurrentPage is DetailBottomBarPage, TimeSpan.FromSeconds(10)));
+            var navigation = new PageNavigationService(app.Container) { Page = ((NavigationPage)app.MainPage).CurrentPage };
+
+            foreach (var name in new[] { nameof(ProductDetailPage), nameof(PayPage) })
+            {
+                Xamarin.Forms.Internals.Dispatcher.RunUntil(() => false, TimeSpan.FromSeconds(2));
+                var pending = Xamarin.Forms.Internals.Dispatcher.PendingCount;
+                navigation.NavigateAsync(name);
+                navigation.GoBackAsync();
+                Xamarin.Forms.Internals.Dispatcher.RunUntil(() => false, TimeSpan.FromSeconds(2));
+                Assert.Equal(pending, Xamarin.Forms.Internals.Dispatcher.PendingCount);
+            }
+        }
     }
 }

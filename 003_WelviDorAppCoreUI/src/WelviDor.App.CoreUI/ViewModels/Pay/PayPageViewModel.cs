@@ -19,11 +19,13 @@ namespace WelviDor.App.CoreUI.ViewModels
     /// <summary>
     /// 订单支付
     /// </summary>
-    public class PayPageViewModel : BaseViewModel
+    public class PayPageViewModel : BaseViewModel, IDestructible
     {
         private readonly INavigationService _navigationService;
 
-        private static bool isPayResultSuccess = false;
+        private bool isPayResultSuccess = false;
+
+        private bool isDestroyed = false;
 
         private bool isPayed = false;
         public bool IsPayed
@@ -133,8 +135,15 @@ namespace WelviDor.App.CoreUI.ViewModels
                     IsPayed = true;
                     PaySucessAsync();
                 }
-                return true; // True = Repeat again, False = Stop the timer
+                return !isDestroyed; // True = Repeat again, False = Stop the timer
             });
+        }
+        /// <summary>
+        /// 页面关闭后停止支付结果计时器
+        /// </summary>
+        public void Destroy()
+        {
+            isDestroyed = true;
         }
         /// <summary>
         /// 页面初始数据

@@ -13,8 +13,9 @@ using Xamarin.Forms.Xaml;
 
 namespace WelviDor.App.CoreUI.Views {
 	[XamlCompilation (XamlCompilationOptions.Compile)]
-	public partial class ProductDetailPage : ContentPage {
+	public partial class ProductDetailPage : ContentPage, IDestructible {
 		ICommand  scrollEndCommand;
+		bool isDestroyed;
 
 		public ProductDetailPage ()
 		{
@@ -33,8 +34,13 @@ namespace WelviDor.App.CoreUI.Views {
 					scrollEndCommand.Execute (null);
 					scrollEndCommand = null;
 				}
-				return true;
+				return !isDestroyed;
 			});
+		}
+
+		public void Destroy ()
+		{
+			isDestroyed = true;
 		}
 
 		void Scroll_content_Scrolled (object sender, ScrolledEventArgs e)
